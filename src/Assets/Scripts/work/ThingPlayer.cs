@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+    public class ThingPlayer
+    {
+        public GameObject avatar;
+    }
+}
