@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: the player loop the host runs, Time, Input
+// Stand-in for the Unity engine: the player loop the host runs (it logs what a behaviour throws and goes on, as Unity does), Time, Input
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -28,12 +28,12 @@ namespace UnityEngine
                 if (!b.started && live(b))
                 {
                     b.started = true;
-                    call(b, "Start", null);
+                    run(b, "Start");
                 }
             foreach (string step in new string[] { "Update", "FixedUpdate" })
                 foreach (MonoBehaviour b in list)
                     if (b.started && live(b))
-                        call(b, step, null);
+                        run(b, step);
             foreach (Invocation v in invokes.ToArray())
             {
                 if (!invokes.Contains(v))
@@ -46,7 +46,7 @@ namespace UnityEngine
                         v.due += v.rate;
                     else
                         invokes.Remove(v);
-                    call(v.target, v.method, null);
+                    run(v.target, v.method);
                 }
             }
             Input.end();
@@ -63,6 +63,18 @@ namespace UnityEngine
             Input.end();
             Time.frameCount = 0;
             AndroidJavaObject.calls.Clear();
+        }
+
+        static void run(Component c, string name)
+        {
+            try
+            {
+                call(c, name, null);
+            }
+            catch (System.Exception e)
+            {
+                System.Console.WriteLine(e.GetType().Name + ": " + e.Message);
+            }
         }
 
         internal static void call(Component c, string name, object arg)

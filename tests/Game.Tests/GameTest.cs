@@ -24,6 +24,7 @@ public class GameTest : IDisposable
     public void Dispose()
     {
         PlayerLoop.Reset();
+        Assert.DoesNotContain("Exception:", output.ToString());
         Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
     }
 
