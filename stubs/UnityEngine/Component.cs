@@ -55,6 +55,15 @@ namespace UnityEngine
     {
     }
 
+    public class AudioClip : Object
+    {
+    }
+
+    public class AudioSource : Behaviour
+    {
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
+    }
+
     public class Animation : Behaviour
     {
         string playing;

@@ -8,6 +8,8 @@ namespace AssemblyCSharp
     public class GameLoader : MonoBehaviour
     {
         public static GameLoader Instance;
+        public static PlayerPanel playerPanel;
+        public static NpcHeadPanel npcHeadPanel;
 
         void Start()
         {
@@ -26,6 +28,17 @@ namespace AssemblyCSharp
         {
             PlayerData.getInstance().data = data;
             RolePlayer.getInstance().setData(data);
+            GameObject mainUI = GameObject.Find("mainUI");
+            playerPanel = new PlayerPanel(mainUI);
+            playerPanel.setLocation(-480, 320);
+            npcHeadPanel = new NpcHeadPanel(mainUI);
+            npcHeadPanel.setLocation(-180, 320);
+            npcHeadPanel.setVisible(false);
+            PingTips.instance = UICreate.create<PingTips>(mainUI, 380, 300);
+            CustomInlayButton icon = UICreate.create<CustomInlayButton>(mainUI, 420, 200);
+            icon.name = icon.spriteName = PlayFunPanel.module;
+            icon.gameObject.SetActive(false);
+            new PlayFunPanel(mainUI, icon);
         }
 
         public void onHeart()
@@ -36,6 +49,7 @@ namespace AssemblyCSharp
         public void onHeartBack(long tick)
         {
             GlobalVar.server_tick = tick;
+            PingTips.instance.onHert();
         }
     }
 

@@ -1,0 +1,8 @@
+namespace AssemblyCSharp
+{
+    public class BloodPoolData
+    {
+        public int currentHp;
+        public int MaxHp;
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+    public class CustomInlayButton : UISprite
+    {
+        public UIEventListener.VoidDelegate onClick;
+
+        void OnClick()
+        {
+            if (onClick != null)
+                onClick(gameObject);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace AssemblyCSharp
+{
+    public class LoadingScreen
+    {
+        public static bool isChangeScene;
+    }
+}

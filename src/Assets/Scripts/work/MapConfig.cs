@@ -1,0 +1,10 @@
+namespace AssemblyCSharp
+{
+    public class MapConfig
+    {
+        public static string currSceneId
+        {
+            get { return PlayerData.getInstance().data.sceneId.ToString(); }
+        }
+    }
+}

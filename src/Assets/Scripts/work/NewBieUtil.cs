@@ -1,0 +1,9 @@
+namespace AssemblyCSharp
+{
+    public class NewBieUtil
+    {
+        public static void checkFighting()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace AssemblyCSharp
+{
+    public class PlayerInfoUtil
+    {
+        public static string ChangeLvl(int lvl)
+        {
+            return "Lv" + lvl;
+        }
+    }
+}

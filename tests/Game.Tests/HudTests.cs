@@ -1,0 +1,176 @@
+using System.Threading;
+using AssemblyCSharp;
+using AssemblyCSharp.server;
+using UnityEngine;
+using Xunit;
+
+public class HudTests : GameTest
+{
+    static GameObject at(string path)
+    {
+        string[] s = path.Split('/', 2);
+        return GameObject.Find(s[0]).transform.Find(s[1]).gameObject;
+    }
+
+    static string text(string path)
+    {
+        return at(path).GetComponent<UILabel>().text;
+    }
+
+    static int width(string path)
+    {
+        return at(path).GetComponent<UIWidget>().width;
+    }
+
+    [Fact]
+    public void PlayerHeadShowsThePlayer()
+    {
+        string p = "mainUI/playerPanel/";
+        Assert.Equal("images/icon/headIcon/u1_s.png", GameObject.Find(p + "playerHeadImage").GetComponent<Image>().Url);
+        Assert.Equal("Lv45", text(p + "lvLabel"));
+        Assert.Equal("[test1]", text(p + "nameLabel"));
+        Assert.Equal("8000/10000", text(p + "bloodLabel"));
+        Assert.Equal("3000/4000", text(p + "energyLabel"));
+        Assert.Equal(100, width(p + "New Game Object/playerBlood"));
+        Assert.Equal(101, width(p + "New Game Object/playerEnergy"));
+        Assert.Equal(5, GameObject.Find(p + "fightingImage").transform.childCount);
+        bool shown = ExpPanel.isShow;
+        click(p + "playerHeadImage");
+        Assert.NotEqual(shown, ExpPanel.isShow);
+        click(p + "playerHeadImage");
+        Assert.Equal(shown, ExpPanel.isShow);
+        click(p + "VIPSprite");
+        Assert.Contains("menuOpen vip", output.ToString());
+    }
+
+    [Fact]
+    public void PlayerHeadRules()
+    {
+        RoleData data = PlayerData.getInstance().data;
+        data.fighting += 50;
+        GameLoader.playerPanel.refreshData();
+        Assert.Equal("战力:12345 [00ff00]+50", text("UIRoot/ChangeFighting/label"));
+        tick(21);
+        Assert.Null(GameObject.Find("UIRoot/ChangeFighting"));
+        GameLoader.playerPanel.updateContract(0);
+        Assert.Equal(new Color(0f, 1f, 1f), GameObject.Find("mainUI/playerPanel/contract").GetComponent<UISprite>().color);
+        click("mainUI/playerPanel/contract");
+        Assert.Equal("契约：已过期", text("UIRoot/TipsPanel/text"));
+        GameLoader.playerPanel.upgradeVIPType();
+        tick(1);
+        Assert.NotNull(GameObject.Find("mainUI/playerPanel/VIPSprite/GUI_VIP_levelUp(Clone)"));
+        tick(60);
+        Assert.Null(GameObject.Find("mainUI/playerPanel/VIPSprite/GUI_VIP_levelUp(Clone)"));
+        GameLoader.playerPanel.showEverything(false);
+        tick(4);
+        Assert.Equal(new Vector3(-780, 510, 0), GameObject.Find("mainUI/playerPanel").transform.localPosition);
+        data.sceneId = 60100;
+        data.fighting += 50;
+        GameLoader.playerPanel.refreshData();
+        Assert.Null(GameObject.Find("UIRoot/ChangeFighting"));
+        GameLoader.playerPanel.updateContract(100);
+        Assert.Null(GameObject.Find("mainUI/playerPanel/contract").GetComponent<UISprite>());
+        bool shown = ExpPanel.isShow;
+        click("mainUI/playerPanel/playerHeadImage");
+        click("mainUI/playerPanel/VIPSprite");
+        Assert.Equal(shown, ExpPanel.isShow);
+        Assert.DoesNotContain("menuOpen vip", output.ToString());
+    }
+
+    [Fact]
+    public void TargetHeadShowsTheTargetAndItsMenu()
+    {
+        NpcHeadPanel panel = GameLoader.npcHeadPanel;
+        panel.refreshData(new AnData { roleId = 7, nickname = "wolf", headSrc = "m1001", lvl = 30, hp = 300, maxHp = 1000 });
+        Assert.Equal("images/icon/headIcon/m1001.png", at("mainUI/npcHeadPanel/Image").GetComponent<Image>().Url);
+        Assert.Equal("Lv30", text("mainUI/npcHeadPanel/lvLabel"));
+        Assert.Equal("[wolf]", text("mainUI/npcHeadPanel/nameLabel"));
+        Assert.Equal("30%", text("mainUI/npcHeadPanel/bloodLabel"));
+        Assert.Equal(21, width("mainUI/npcHeadPanel/npcInfo/playerBlood"));
+        panel.setHpData(new AnData { hp = 500, maxHp = 1000 });
+        Assert.Equal("50%", text("mainUI/npcHeadPanel/bloodLabel"));
+        panel.refreshData(new UsData { roleId = 10001, nickname = "me", career = 2, lvl = 40, hp = 10, maxHp = 10 });
+        panel.setVisible(true);
+        Assert.Equal("images/icon/headIcon/u2_s.png", at("mainUI/npcHeadPanel/Image").GetComponent<Image>().Url);
+        click("mainUI/npcHeadPanel/Image");
+        Assert.Equal("[me] Lv40", text("UIRoot/MenuPopUpList/label"));
+        Assert.Equal(MenuPopUpList.T_DEFAULT, MenuPopUpList.getInstance().type);
+        click("UIRoot/MenuPopUpList");
+        PlayerData.getInstance().data.sceneId = 60501;
+        click("mainUI/npcHeadPanel/Image");
+        Assert.Equal(MenuPopUpList.T_PEAK_VS_DEFAULT, MenuPopUpList.getInstance().type);
+        Assert.Equal(new Vector3(-136f, 105f, 0), MenuPopUpList.getInstance().transform.localPosition);
+        click("UIRoot/MenuPopUpList");
+        PlayerData.getInstance().data.sceneId = 60100;
+        click("mainUI/npcHeadPanel/Image");
+        Assert.Null(GameObject.Find("UIRoot/MenuPopUpList"));
+    }
+
+    [Fact]
+    public void TargetHpPercentAndVisibilityRules()
+    {
+        NpcHeadPanel panel = GameLoader.npcHeadPanel;
+        panel.refreshData(new AnData { roleId = 7, nickname = "wolf", headSrc = "m1", hp = 1, maxHp = 1000 });
+        Assert.Equal("1%", text("mainUI/npcHeadPanel/bloodLabel"));
+        panel.refreshData(new AnData { roleId = 7, nickname = "wolf", headSrc = "m1", hp = 0, maxHp = 1000 });
+        Assert.Equal("0%", text("mainUI/npcHeadPanel/bloodLabel"));
+        panel.setHpData(new AnData { hp = 2000, maxHp = 1000 });
+        Assert.Equal("100%", text("mainUI/npcHeadPanel/bloodLabel"));
+        panel.showEverything(true);
+        Assert.Null(GameObject.Find("mainUI/npcHeadPanel"));
+        panel.refreshData(new UsData { roleId = 10001, nickname = "me" });
+        panel.showEverything(true);
+        Assert.NotNull(GameObject.Find("mainUI/npcHeadPanel"));
+        PlayerData.getInstance().data.sceneId = 60400;
+        panel.showEverything(false);
+        Assert.NotNull(GameObject.Find("mainUI/npcHeadPanel"));
+    }
+
+    [Fact]
+    public void PingShowsTheDelayAndServerTime()
+    {
+        tick(22);
+        Assert.Contains("server <- sHeart", output.ToString());
+        Assert.Matches(@"^\[fff100\]Ping:\[00ff00\]20ms\n\[-\]服务器时间:\[-\]\[00ff00\]\d\d:\d\d:\d\d", text("mainUI/PingTips/label"));
+    }
+
+    [Fact]
+    public void PingColoursFollowTheDelay()
+    {
+        tick(12);
+        Thread.Sleep(450);
+        send("rHeart", GlobalVar.server_tick);
+        tick(10);
+        Assert.Matches(@"Ping:\[fff100\]\d{3}ms", text("mainUI/PingTips/label"));
+        Thread.Sleep(300);
+        send("rHeart", GlobalVar.server_tick);
+        tick(10);
+        Assert.Matches(@"Ping:\[ff0000\]\d{3,}ms", text("mainUI/PingTips/label"));
+    }
+
+    [Fact]
+    public void PlayFunIconsOpenTheirModules()
+    {
+        click("mainUI/playFunIcon");
+        Assert.NotNull(GameObject.Find("mainUI/PlayFunPanel/loopTaskWindow"));
+        click("mainUI/PlayFunPanel/SettingWindow");
+        Assert.Null(GameObject.Find("mainUI/PlayFunPanel"));
+        Assert.True(output.ToString().Contains("menuOpen SettingWindow") || GameObject.Find("UIRoot/SettingWindow") != null);
+    }
+
+    [Fact]
+    public void PlayFunIconsFollowLevelAndType()
+    {
+        PlayFunPanel panel = PlayFunPanel.instance;
+        Assert.Equal(2, panel.iconList.Count);
+        Assert.Null(panel.GetIconByName("peakVsJoinTeam"));
+        Assert.Null(panel.GetIconByName("peakVsCreateTeam"));
+        MainWinUtil.OpenFunction("playFunIcon", false);
+        PlayerData.getInstance().data.lvl = 50;
+        panel.RefreshIcon();
+        panel.ShowSurfaceIcon();
+        Assert.Equal(3, panel.iconList.Count);
+        Assert.NotNull(panel.GetIconByName("peakVsJoinTeam"));
+        Assert.NotNull(GameObject.Find("mainUI/playFunIcon"));
+    }
+}
