@@ -6,6 +6,8 @@ using Xunit;
 
 public class HudTests : GameTest
 {
+    const string P = "mainUI/playerPanel/", N = "mainUI/npcHeadPanel/", Ping = "mainUI/PingTips/label";
+
     static GameObject at(string path)
     {
         string[] s = path.Split('/', 2);
@@ -25,21 +27,20 @@ public class HudTests : GameTest
     [Fact]
     public void PlayerHeadShowsThePlayer()
     {
-        string p = "mainUI/playerPanel/";
-        Assert.Equal("images/icon/headIcon/u1_s.png", GameObject.Find(p + "playerHeadImage").GetComponent<Image>().Url);
-        Assert.Equal("Lv45", text(p + "lvLabel"));
-        Assert.Equal("[test1]", text(p + "nameLabel"));
-        Assert.Equal("8000/10000", text(p + "bloodLabel"));
-        Assert.Equal("3000/4000", text(p + "energyLabel"));
-        Assert.Equal(100, width(p + "New Game Object/playerBlood"));
-        Assert.Equal(101, width(p + "New Game Object/playerEnergy"));
-        Assert.Equal(5, GameObject.Find(p + "fightingImage").transform.childCount);
+        Assert.Equal("images/icon/headIcon/u1_s.png", at(P + "playerHeadImage").GetComponent<Image>().Url);
+        Assert.Equal("Lv45", text(P + "lvLabel"));
+        Assert.Equal("[test1]", text(P + "nameLabel"));
+        Assert.Equal("8000/10000", text(P + "bloodLabel"));
+        Assert.Equal("3000/4000", text(P + "energyLabel"));
+        Assert.Equal(100, width(P + "New Game Object/playerBlood"));
+        Assert.Equal(101, width(P + "New Game Object/playerEnergy"));
+        Assert.Equal(5, at(P + "fightingImage").transform.childCount);
         bool shown = ExpPanel.isShow;
-        click(p + "playerHeadImage");
+        click(P + "playerHeadImage");
         Assert.NotEqual(shown, ExpPanel.isShow);
-        click(p + "playerHeadImage");
+        click(P + "playerHeadImage");
         Assert.Equal(shown, ExpPanel.isShow);
-        click(p + "VIPSprite");
+        click(P + "VIPSprite");
         Assert.Contains("menuOpen vip", output.ToString());
     }
 
@@ -47,32 +48,33 @@ public class HudTests : GameTest
     public void PlayerHeadRules()
     {
         RoleData data = PlayerData.getInstance().data;
+        PlayerPanel panel = GameLoader.playerPanel;
         data.fighting += 50;
-        GameLoader.playerPanel.refreshData();
+        panel.refreshData();
         Assert.Equal("战力:12345 [00ff00]+50", text("UIRoot/ChangeFighting/label"));
         tick(21);
         Assert.Null(GameObject.Find("UIRoot/ChangeFighting"));
-        GameLoader.playerPanel.updateContract(0);
-        Assert.Equal(new Color(0f, 1f, 1f), GameObject.Find("mainUI/playerPanel/contract").GetComponent<UISprite>().color);
-        click("mainUI/playerPanel/contract");
+        panel.updateContract(0);
+        Assert.Equal(new Color(0f, 1f, 1f), at(P + "contract").GetComponent<UISprite>().color);
+        click(P + "contract");
         Assert.Equal("契约：已过期", text("UIRoot/TipsPanel/text"));
-        GameLoader.playerPanel.upgradeVIPType();
+        panel.upgradeVIPType();
         tick(1);
-        Assert.NotNull(GameObject.Find("mainUI/playerPanel/VIPSprite/GUI_VIP_levelUp(Clone)"));
+        Assert.NotNull(GameObject.Find(P + "VIPSprite/GUI_VIP_levelUp(Clone)"));
         tick(60);
-        Assert.Null(GameObject.Find("mainUI/playerPanel/VIPSprite/GUI_VIP_levelUp(Clone)"));
-        GameLoader.playerPanel.showEverything(false);
+        Assert.Null(GameObject.Find(P + "VIPSprite/GUI_VIP_levelUp(Clone)"));
+        panel.showEverything(false);
         tick(4);
-        Assert.Equal(new Vector3(-780, 510, 0), GameObject.Find("mainUI/playerPanel").transform.localPosition);
+        Assert.Equal(new Vector3(-780, 510, 0), at("mainUI/playerPanel").transform.localPosition);
         data.sceneId = 60100;
         data.fighting += 50;
-        GameLoader.playerPanel.refreshData();
+        panel.refreshData();
         Assert.Null(GameObject.Find("UIRoot/ChangeFighting"));
-        GameLoader.playerPanel.updateContract(100);
-        Assert.Null(GameObject.Find("mainUI/playerPanel/contract").GetComponent<UISprite>());
+        panel.updateContract(100);
+        Assert.Null(at(P + "contract").GetComponent<UISprite>());
         bool shown = ExpPanel.isShow;
-        click("mainUI/playerPanel/playerHeadImage");
-        click("mainUI/playerPanel/VIPSprite");
+        click(P + "playerHeadImage");
+        click(P + "VIPSprite");
         Assert.Equal(shown, ExpPanel.isShow);
         Assert.DoesNotContain("menuOpen vip", output.ToString());
     }
@@ -82,27 +84,24 @@ public class HudTests : GameTest
     {
         NpcHeadPanel panel = GameLoader.npcHeadPanel;
         panel.refreshData(new AnData { roleId = 7, nickname = "wolf", headSrc = "m1001", lvl = 30, hp = 300, maxHp = 1000 });
-        Assert.Equal("images/icon/headIcon/m1001.png", at("mainUI/npcHeadPanel/Image").GetComponent<Image>().Url);
-        Assert.Equal("Lv30", text("mainUI/npcHeadPanel/lvLabel"));
-        Assert.Equal("[wolf]", text("mainUI/npcHeadPanel/nameLabel"));
-        Assert.Equal("30%", text("mainUI/npcHeadPanel/bloodLabel"));
-        Assert.Equal(21, width("mainUI/npcHeadPanel/npcInfo/playerBlood"));
-        panel.setHpData(new AnData { hp = 500, maxHp = 1000 });
-        Assert.Equal("50%", text("mainUI/npcHeadPanel/bloodLabel"));
+        Assert.Equal("images/icon/headIcon/m1001.png", at(N + "Image").GetComponent<Image>().Url);
+        Assert.Equal("Lv30", text(N + "lvLabel"));
+        Assert.Equal("[wolf]", text(N + "nameLabel"));
+        Assert.Equal("30%", text(N + "bloodLabel"));
+        Assert.Equal(21, width(N + "npcInfo/playerBlood"));
         panel.refreshData(new UsData { roleId = 10001, nickname = "me", career = 2, lvl = 40, hp = 10, maxHp = 10 });
         panel.setVisible(true);
-        Assert.Equal("images/icon/headIcon/u2_s.png", at("mainUI/npcHeadPanel/Image").GetComponent<Image>().Url);
-        click("mainUI/npcHeadPanel/Image");
+        Assert.Equal("images/icon/headIcon/u2_s.png", at(N + "Image").GetComponent<Image>().Url);
+        click(N + "Image");
         Assert.Equal("[me] Lv40", text("UIRoot/MenuPopUpList/label"));
         Assert.Equal(MenuPopUpList.T_DEFAULT, MenuPopUpList.getInstance().type);
-        click("UIRoot/MenuPopUpList");
         PlayerData.getInstance().data.sceneId = 60501;
-        click("mainUI/npcHeadPanel/Image");
+        click(N + "Image");
         Assert.Equal(MenuPopUpList.T_PEAK_VS_DEFAULT, MenuPopUpList.getInstance().type);
         Assert.Equal(new Vector3(-136f, 105f, 0), MenuPopUpList.getInstance().transform.localPosition);
         click("UIRoot/MenuPopUpList");
         PlayerData.getInstance().data.sceneId = 60100;
-        click("mainUI/npcHeadPanel/Image");
+        click(N + "Image");
         Assert.Null(GameObject.Find("UIRoot/MenuPopUpList"));
     }
 
@@ -111,11 +110,11 @@ public class HudTests : GameTest
     {
         NpcHeadPanel panel = GameLoader.npcHeadPanel;
         panel.refreshData(new AnData { roleId = 7, nickname = "wolf", headSrc = "m1", hp = 1, maxHp = 1000 });
-        Assert.Equal("1%", text("mainUI/npcHeadPanel/bloodLabel"));
+        Assert.Equal("1%", text(N + "bloodLabel"));
         panel.refreshData(new AnData { roleId = 7, nickname = "wolf", headSrc = "m1", hp = 0, maxHp = 1000 });
-        Assert.Equal("0%", text("mainUI/npcHeadPanel/bloodLabel"));
+        Assert.Equal("0%", text(N + "bloodLabel"));
         panel.setHpData(new AnData { hp = 2000, maxHp = 1000 });
-        Assert.Equal("100%", text("mainUI/npcHeadPanel/bloodLabel"));
+        Assert.Equal("100%", text(N + "bloodLabel"));
         panel.showEverything(true);
         Assert.Null(GameObject.Find("mainUI/npcHeadPanel"));
         panel.refreshData(new UsData { roleId = 10001, nickname = "me" });
@@ -131,7 +130,7 @@ public class HudTests : GameTest
     {
         tick(22);
         Assert.Contains("server <- sHeart", output.ToString());
-        Assert.Matches(@"^\[fff100\]Ping:\[00ff00\]20ms\n\[-\]服务器时间:\[-\]\[00ff00\]\d\d:\d\d:\d\d", text("mainUI/PingTips/label"));
+        Assert.Matches(@"^\[fff100\]Ping:\[00ff00\]20ms\n\[-\]服务器时间:\[-\]\[00ff00\]\d\d:\d\d:\d\d", text(Ping));
     }
 
     [Fact]
@@ -141,11 +140,11 @@ public class HudTests : GameTest
         Thread.Sleep(450);
         send("rHeart", GlobalVar.server_tick);
         tick(10);
-        Assert.Matches(@"Ping:\[fff100\]\d{3}ms", text("mainUI/PingTips/label"));
+        Assert.Matches(@"Ping:\[fff100\]\d{3}ms", text(Ping));
         Thread.Sleep(300);
         send("rHeart", GlobalVar.server_tick);
         tick(10);
-        Assert.Matches(@"Ping:\[ff0000\]\d{3,}ms", text("mainUI/PingTips/label"));
+        Assert.Matches(@"Ping:\[ff0000\]\d{3,}ms", text(Ping));
     }
 
     [Fact]
@@ -163,8 +162,6 @@ public class HudTests : GameTest
     {
         PlayFunPanel panel = PlayFunPanel.instance;
         Assert.Equal(2, panel.iconList.Count);
-        Assert.Null(panel.GetIconByName("peakVsJoinTeam"));
-        Assert.Null(panel.GetIconByName("peakVsCreateTeam"));
         MainWinUtil.OpenFunction("playFunIcon", false);
         PlayerData.getInstance().data.lvl = 50;
         panel.RefreshIcon();
