@@ -41,8 +41,11 @@ namespace UnityEngine
             if (i == path.Length)
                 return this;
             foreach (Transform c in children)
-                if (c.name == path[i] && (!activeOnly || c.gameObject.activeSelf))
-                    return c.find(path, i + 1, activeOnly);
+            {
+                Transform t = c.name == path[i] && (!activeOnly || c.gameObject.activeSelf) ? c.find(path, i + 1, activeOnly) : null;
+                if ((object)t != null)
+                    return t;
+            }
             return null;
         }
 

@@ -7,6 +7,7 @@ namespace AssemblyCSharp
         public const string FIGHT = "fight";
         private static RolePlayer instance;
         public RoleData roleData;
+        public AutoRouteVO route;
 
         public static RolePlayer getInstance()
         {
