@@ -8,7 +8,11 @@ namespace AssemblyCSharp
     public class AppFacade : Facade
     {
         private static AppFacade instance;
-        private Dictionary<string, Type> modules = new Dictionary<string, Type>();
+        private Dictionary<string, Type> modules = new Dictionary<string, Type>
+        {
+            { "peakVsCreateTeam", typeof(PeakCreateTeamWindow) },
+            { "peakVsJoinTeam", typeof(PeakJoinTeamWindow) },
+        };
         private Dictionary<string, GameObject> opened = new Dictionary<string, GameObject>();
 
         public static AppFacade getInstance()

@@ -136,7 +136,7 @@ public class PeakBidWindow : Window
 
     private void onBid(GameObject g)
     {
-        if(PlayerData.getInstance().data.moneyData.copper+PlayerData.getInstance().data.moneyData.bind_coppper<copper)
+        if(PlayerData.getInstance().data.moneyData.copper+PlayerData.getInstance().data.moneyData.bind_copper<copper)
         { 
             OperateAlert.getInstance().show("铜钱不足");
             return;

@@ -108,7 +108,7 @@ public class PeakCreateTeamWindow : Window
 
         if (FilterText.GetInstance().IsInvalid(str, true) || str.Contains("\\"))
         {
-            OperateAlert.getInstance().show(Lang.getValue("100686"));
+            OperateAlert.getInstance().show(LanUtil.getValue("100686"));
             return;
         }
 

@@ -1,0 +1,6 @@
+public class PeakVSData
+{
+    public static bool isLeader;
+    public static string teamName;
+    public static bool isEnroll;
+}
