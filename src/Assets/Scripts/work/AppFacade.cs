@@ -11,6 +11,8 @@ namespace AssemblyCSharp
         private Dictionary<string, Type> modules = new Dictionary<string, Type>
         {
             { "loopTaskWindow", typeof(LoopTaskWindow) },
+            { "peakVsCreateTeam", typeof(PeakCreateTeamWindow) },
+            { "peakVsJoinTeam", typeof(PeakJoinTeamWindow) },
         };
         private Dictionary<string, GameObject> opened = new Dictionary<string, GameObject>();
 
