@@ -8,7 +8,10 @@ namespace AssemblyCSharp
     public class AppFacade : Facade
     {
         private static AppFacade instance;
-        private Dictionary<string, Type> modules = new Dictionary<string, Type>();
+        private Dictionary<string, Type> modules = new Dictionary<string, Type>
+        {
+            { "SettingWindow", typeof(HookPanel) },
+        };
         private Dictionary<string, GameObject> opened = new Dictionary<string, GameObject>();
 
         public static AppFacade getInstance()
