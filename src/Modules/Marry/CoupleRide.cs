@@ -90,6 +90,14 @@ public class CoupleRide
 
     private void loadBodyComplete(LoadParam param)
     {
+        model = Object.Instantiate(param.assetbundle.Load("jiehun", typeof(GameObject))) as GameObject;
+        model.transform.parent = mount != null ? mount.transform : parent.transform;
+        model.transform.localRotation = new Quaternion();
+        model.transform.localScale = Vector3.one;
+        model.transform.localPosition = Vector3.zero;
+        model.AddComponent<Action>();
+        showBody(false);
+        LoadManager.getInstance().removeResource(param.url);
     }
 
     private void loadNpcComplete(LoadParam param)

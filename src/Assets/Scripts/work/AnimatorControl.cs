@@ -1,0 +1,24 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+    public class AnimatorControl
+    {
+        private GameObject go;
+        public int action;
+        public int layer;
+        public bool loop;
+
+        public AnimatorControl(GameObject go)
+        {
+            this.go = go;
+        }
+
+        public void SetAction(int action, int layer, bool loop)
+        {
+            this.action = action;
+            this.layer = layer;
+            this.loop = loop;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Proto
+{
+    public class Proto80101401
+    {
+    }
+}
