@@ -17,6 +17,7 @@ namespace AssemblyCSharp
             new GameObject("mainUI");
             new GameObject("UIRoot");
             AppFacade.getInstance().RegisterMediator(new GameServer());
+            CenterServer.start();
             AppFacade.getInstance().RegisterMediator(new GameLoaderMediator());
             AppFacade.getInstance().RegisterMediator(new ExpPanel());
             AppFacade.getInstance().SendNotification("sLogin");
@@ -26,6 +27,7 @@ namespace AssemblyCSharp
         {
             PlayerData.getInstance().data = data;
             RolePlayer.getInstance().setData(data);
+            SDKInterface.Create();
         }
 
         public void onHeart()

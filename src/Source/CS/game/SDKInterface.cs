@@ -764,21 +764,27 @@ public class SDKInterface : MonoBehaviour
 
     public void CheckYYBLogin(string check)
     {
+        if (IsYYBLogin)
+            Login(check);
     }
 
     public void CheckLoginOut(string check)
     {
+        if (IsNeedLoginOut)
+            LoginOut();
     }
 
 
     public void CheckShowCenter(string check)
     {
+        if (IsNeedShowCenter)
+            ShowCenter();
     }
 
     private void GetOrderFromPhp(string text)
     {
         string account = ServerConfig.userID.Split('_')[1];
-        LoadManager.getInstance().LoadJson(string.Format("http://203.0.113.10/jalsalor/api/pay_callback.php?r=vivo&type=PUSH&money={0}&ext={1}|{2}|{3}", text.Split(' ')[2], ServerConfig.sign, ServerConfig.market, account), loadServerComplete, text, loadServerError);
+        LoadManager.getInstance().LoadJson("http://" + ServerConfig.center_server + string.Format("/jalsalor/api/pay_callback.php?r=vivo&type=PUSH&money={0}&ext={1}|{2}|{3}", text.Split(' ')[2], ServerConfig.sign, ServerConfig.market, account), loadServerComplete, text, loadServerError);
     }
 
 

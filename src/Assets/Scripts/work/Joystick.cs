@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+    public class Joystick
+    {
+        public static Vector3 position;
+    }
+}

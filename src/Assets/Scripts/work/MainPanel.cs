@@ -1,0 +1,7 @@
+namespace AssemblyCSharp
+{
+    public class MainPanel
+    {
+        public static bool isShowIconState = true;
+    }
+}

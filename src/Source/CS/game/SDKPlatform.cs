@@ -1,0 +1,4 @@
+public class SDKPlatform
+{
+    public static SDKPlatformType CUR_PLATFORM = SDKPlatformType.yijie;
+}
