@@ -19,6 +19,7 @@ namespace AssemblyCSharp
             new GameObject("mainUI");
             new GameObject("UIRoot");
             AppFacade.getInstance().RegisterMediator(new GameServer());
+            CenterServer.start();
             AppFacade.getInstance().RegisterMediator(new GameLoaderMediator());
             AppFacade.getInstance().RegisterMediator(new ExpPanel());
             AppFacade.getInstance().SendNotification("sLogin");
@@ -39,6 +40,7 @@ namespace AssemblyCSharp
             icon.name = icon.spriteName = PlayFunPanel.module;
             icon.gameObject.SetActive(false);
             new PlayFunPanel(mainUI, icon);
+            SDKInterface.Create();
         }
 
         public void onHeart()
