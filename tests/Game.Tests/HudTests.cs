@@ -154,7 +154,7 @@ public class HudTests : GameTest
         Assert.NotNull(GameObject.Find("mainUI/PlayFunPanel/loopTaskWindow"));
         click("mainUI/PlayFunPanel/SettingWindow");
         Assert.Null(GameObject.Find("mainUI/PlayFunPanel"));
-        Assert.True(output.ToString().Contains("menuOpen SettingWindow") || GameObject.Find("UIRoot/SettingWindow") != null);
+        Assert.NotNull(GameObject.Find("UIRoot/SettingWindow"));
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+// Stand-in: the engine stand-in has no Animator, so the action is only kept.
 using UnityEngine;
 
 namespace AssemblyCSharp

@@ -1,3 +1,4 @@
+// Stand-in: resetting shaders is the renderer's work, and the engine stand-in renders nothing.
 using UnityEngine;
 
 namespace AssemblyCSharp

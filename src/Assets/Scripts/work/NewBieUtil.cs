@@ -1,3 +1,4 @@
+// Stand-in: the newbie guide that checks the fighting lies outside this code.
 namespace AssemblyCSharp
 {
     public class NewBieUtil
