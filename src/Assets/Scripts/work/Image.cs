@@ -2,21 +2,10 @@ using UnityEngine;
 
 namespace AssemblyCSharp
 {
-    public class Image : UISprite
+    public class Image : SimpleBg
     {
         public UIEventListener.VoidDelegate onClick;
         public bool enable;
-        private string url;
-
-        public string Url
-        {
-            get { return url; }
-            set
-            {
-                url = value;
-                spriteName = value;
-            }
-        }
 
         public void setDepth(int d)
         {
