@@ -54,6 +54,13 @@ class Program
                 go.transform.parent = GameObject.Find("UIRoot").transform;
                 go.AddComponent(type);
                 break;
+            case "scroll":
+                string[] scroll = rest.Split(' ');
+                find(scroll[0]).SendMessage("OnScroll", float.Parse(scroll[1]));
+                break;
+            case "push":
+                GameServer.push(rest);
+                break;
             case "print":
                 foreach (string root in new string[] { "map", "Thing", "mainUI", "UIRoot" })
                     if (GameObject.Find(root) != null)

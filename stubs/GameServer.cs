@@ -1,4 +1,4 @@
-// Stand-in for the game server: prints each request and answers it from server.json (or $GAME_SERVER_DATA); it holds no game rules.
+// Stand-in for the game server: prints each request and answers it from server.json (or $GAME_SERVER_DATA), and sends an entry unasked on push(name); it holds no game rules.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,7 +30,25 @@ public class GameServer : Mediator
         if (notification.Name == "sHeart")
             AppFacade.getInstance().SendNotification("rHeart", DateTimeOffset.UtcNow.ToUnixTimeSeconds());
         else if (replies.TryGetValue(notification.Name, out reply))
-            AppFacade.getInstance().SendNotification(reply.GetProperty("reply").GetString(), replyBody(reply));
+            send(reply);
+    }
+
+    public static void push(string name)
+    {
+        GameServer server = AppFacade.getInstance().RetrieveMediator(NAME) as GameServer;
+        JsonElement entry;
+        if (!server.replies.TryGetValue(name, out entry))
+            throw new ArgumentException("no entry " + name);
+        server.send(entry);
+    }
+
+    private void send(JsonElement entry)
+    {
+        if (entry.ValueKind == JsonValueKind.Array)
+            foreach (JsonElement reply in entry.EnumerateArray())
+                send(reply);
+        else
+            AppFacade.getInstance().SendNotification(entry.GetProperty("reply").GetString(), replyBody(entry));
     }
 
     private object replyBody(JsonElement reply)

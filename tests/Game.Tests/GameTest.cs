@@ -13,6 +13,11 @@ public class GameTest : IDisposable
 
     public GameTest()
     {
+        start();
+    }
+
+    protected void start()
+    {
         PlayerLoop.Reset();
         typeof(AppFacade).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Console.SetOut(output);

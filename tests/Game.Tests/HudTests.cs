@@ -45,6 +45,30 @@ public class HudTests : GameTest
     }
 
     [Fact]
+    public void RoleAndContractPushesRefreshTheHead()
+    {
+        GameServer.push("rRoleInfo");
+        tick();
+        Assert.Equal("Lv46", text(P + "lvLabel"));
+        Assert.Equal("6000/10000", text(P + "bloodLabel"));
+        Assert.Equal("2500/4000", text(P + "energyLabel"));
+        Assert.Equal(75, width(P + "New Game Object/playerBlood"));
+        Assert.Equal(84, width(P + "New Game Object/playerEnergy"));
+        Assert.Equal("战力:12345 [00ff00]+500", text("UIRoot/ChangeFighting/label"));
+        Assert.Equal("vip4", at(P + "VIPSprite").GetComponent<UISprite>().spriteName);
+        Assert.NotNull(GameObject.Find(P + "VIPSprite/GUI_VIP_levelUp(Clone)"));
+        Assert.Same(PlayerData.getInstance().data, RolePlayer.getInstance().roleData);
+        tick(60);
+        GameServer.push("rRoleInfo");
+        tick();
+        Assert.Null(GameObject.Find(P + "VIPSprite/GUI_VIP_levelUp(Clone)"));
+        Assert.Equal(new[] { "UpdateLevel 46" }, AndroidJavaObject.calls.FindAll(delegate (string c) { return c.StartsWith("UpdateLevel"); }));
+        GameServer.push("rContract");
+        click(P + "contract");
+        Assert.Equal("契约：2030/12/31到期", text("UIRoot/TipsPanel/text"));
+    }
+
+    [Fact]
     public void PlayerHeadRules()
     {
         RoleData data = PlayerData.getInstance().data;

@@ -17,15 +17,13 @@ public class SdkTests : GameTest, IDisposable
     {
         sdk = SDKInterface.Instance;
         phone = GameObject.Find("SDKInterface");
+        calls.Clear();
     }
 
     public new void Dispose()
     {
-        SDKPlatform.CUR_PLATFORM = SDKPlatformType.yijie;
-        ServerConfig.market = 1;
-        ServerConfig.sign = "s1";
         SDKInterface.openId = "";
-        LoginGiftDataCenter.loginDays = 1;
+        LoginGiftDataCenter.loginDays = LoginGiftDataCenter.giftDays = 0;
         base.Dispose();
     }
 
@@ -43,9 +41,31 @@ public class SdkTests : GameTest, IDisposable
     public void StartCreatesTheSdkOnce()
     {
         Assert.True(SDKInterface.IsDontNeedEffect);
+        Assert.Contains("android: Init\nandroid: UpdatePlayerInfo 10001 test1 45 1 1-区 500 102 无\n", output.ToString());
         send("rLogin", PlayerData.getInstance().data);
-        Assert.Equal(new[] { "Init" }, calls);
+        Assert.Equal(new[] { "UpdatePlayerInfo 10001 test1 45 1 1-区 500 102 无" }, calls);
         Assert.Same(sdk, phone.GetComponent<SDKInterface>());
+    }
+
+    [Fact]
+    public void ChannelIsReadFromTheSdkConfigAtTheStart()
+    {
+        string path = Path.Combine(AppContext.BaseDirectory, "Resources/loading/sdkConfig.txt");
+        string config = File.ReadAllText(path);
+        File.WriteAllText(path, "Vivo 1400001 s2 3 127.0.0.1:8780 false");
+        try
+        {
+            start();
+        }
+        finally
+        {
+            File.WriteAllText(path, config);
+        }
+        Assert.Equal(SDKPlatformType.Vivo, SDKPlatform.CUR_PLATFORM);
+        Assert.Equal("s2", ServerConfig.sign);
+        Assert.False(SDKInterface.IsDontNeedEffect);
+        GameObject.Find("SDKInterface").SendMessage("CheckLoginOut", "x");
+        Assert.Equal(new[] { "Init", "UpdatePlayerInfo 10001 45 3 test1", "LoginOut" }, calls);
     }
 
     [Fact]
@@ -71,7 +91,7 @@ public class SdkTests : GameTest, IDisposable
         sdk.CheckShowCenter("");
         SDKPlatform.CUR_PLATFORM = SDKPlatformType.uc;
         SDKInterface.UpdateLevel(46);
-        Assert.Equal(new[] { "Init", "Login yijie", "ShieldPush True", "setClipboard abc", "createRole", "Login qq", "LoginOut", "ShowCenter", "UpdateLevel 46" }, calls);
+        Assert.Equal(new[] { "Login yijie", "ShieldPush True", "setClipboard abc", "createRole", "Login qq", "LoginOut", "ShowCenter", "UpdateLevel 46" }, calls);
     }
 
     [Fact]
@@ -82,7 +102,7 @@ public class SdkTests : GameTest, IDisposable
             SDKPlatform.CUR_PLATFORM = p;
             sdk.Pay(105);
         }
-        Assert.Equal(new[] { "Init", "Pay 10 10001 test1 45 s1|1", "Pay 元宝 10 s1|1", "Pay 105 0.1 10 s1|1",
+        Assert.Equal(new[] { "Pay 10 10001 test1 45 s1|1", "Pay 元宝 10 s1|1", "Pay 105 0.1 10 s1|1",
             "Pay 10 500 102 45 无 test1 10001 1 s1|1", "Pay 1 10001 s1|1 1000" }, calls);
     }
 
@@ -91,7 +111,7 @@ public class SdkTests : GameTest, IDisposable
     {
         SDKPlatform.CUR_PLATFORM = SDKPlatformType.QQ;
         sdk.Pay(60);
-        Assert.StartsWith("Pay 60 207000010 s1|1|", calls[1]);
+        Assert.StartsWith("Pay 60 207000010 s1|1|", calls[0]);
         Assert.Equal("s1", File.ReadAllText(serverData).Trim());
         ServerConfig.sign = "s2";
         phone.SendMessage("SendMsgToPhp", "http://" + ServerConfig.center_server + "/api/yyb.php?openid=abc");
@@ -105,9 +125,9 @@ public class SdkTests : GameTest, IDisposable
         SDKInterface.openId = "abc";
         SDKPlatform.CUR_PLATFORM = SDKPlatformType.Vivo;
         sdk.Pay(100);
-        waitFor(delegate { return calls.Count > 1; });
+        waitFor(delegate { return calls.Count > 0; });
         Assert.Contains("center <- /jalsalor/api/pay_callback.php?r=vivo&type=PUSH&money=10&ext=s1|1|10001", output.ToString());
-        Assert.Equal("Pay   元宝 可购买游戏中道具 10 102 45 无 10001 test1 1-区", calls[1]);
+        Assert.Equal("Pay   元宝 可购买游戏中道具 10 102 45 无 10001 test1 1-区", calls[0]);
         SDKPlatform.CUR_PLATFORM = SDKPlatformType.WeiUU;
         sdk.Pay(100);
         waitFor(delegate { return output.ToString().Contains("r=wyhjh&getOrderId=1&userID=abc&productID=207000010&productName=元宝&productDesc=100元宝&money=10"); });
@@ -116,7 +136,7 @@ public class SdkTests : GameTest, IDisposable
             Thread.Sleep(50);
             tick();
         }
-        Assert.Equal(2, calls.Count);
+        Assert.Single(calls);
     }
 
     [Fact]
@@ -128,7 +148,7 @@ public class SdkTests : GameTest, IDisposable
         SDKInterface.UpdatePlayerInfo();
         SDKPlatform.CUR_PLATFORM = SDKPlatformType.qihoo;
         SDKInterface.UpdatePlayerInfo();
-        Assert.Equal(new[] { "Init", "UpdatePlayerInfo 10001 test1 1 1 1-区 500 102 无", "UpdatePlayerInfo createRole 10001 test1 1 1 1-区 500 102 无",
+        Assert.Equal(new[] { "UpdatePlayerInfo 10001 test1 1 1 1-区 500 102 无", "UpdatePlayerInfo createRole 10001 test1 1 1 1-区 500 102 无",
             "UpdatePlayerInfo enterServer 10001 test1 1 1 1-区 500 102 无" }, calls);
     }
 
@@ -159,6 +179,11 @@ public class SdkTests : GameTest, IDisposable
     {
         Input.PressKey(KeyCode.Escape);
         tick();
+        Assert.Equal(new[] { "Exit" }, calls);
+        tick(11);
+        GameServer.push("rLoginGift");
+        Input.PressKey(KeyCode.Escape);
+        tick();
         Assert.Single(calls);
         click("UIRoot/ExitTipsPopup/确 定");
         click("UIRoot/ExitTipsPopup/取 消");
@@ -167,6 +192,6 @@ public class SdkTests : GameTest, IDisposable
         tick(11);
         Input.PressKey(KeyCode.Home);
         tick();
-        Assert.Equal(new[] { "Init", "Exit", "Exit" }, calls);
+        Assert.Equal(new[] { "Exit", "Exit", "Exit" }, calls);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
@@ -14,6 +15,12 @@ namespace AssemblyCSharp
         void Start()
         {
             Instance = this;
+            string[] sdkConfig = Resources.Load<TextAsset>("loading/sdkConfig").text.Split(' ');
+            SDKPlatform.CUR_PLATFORM = (SDKPlatformType)Enum.Parse(typeof(SDKPlatformType), sdkConfig[0]);
+            ServerConfig.market = int.Parse(sdkConfig[1]);
+            ServerConfig.sign = sdkConfig[2];
+            ServerConfig.serverId = int.Parse(sdkConfig[3]);
+            ServerConfig.center_server = sdkConfig[4];
             new GameObject("map");
             new GameObject("Thing");
             new GameObject("mainUI");
@@ -41,6 +48,22 @@ namespace AssemblyCSharp
             icon.gameObject.SetActive(false);
             new PlayFunPanel(mainUI, icon);
             SDKInterface.Create();
+            SDKInterface.UpdatePlayerInfo();
+        }
+
+        public void onRoleInfo(RoleData data)
+        {
+            RoleData old = PlayerData.getInstance().data;
+            PlayerData.getInstance().data = RolePlayer.getInstance().roleData = data;
+            playerPanel.refreshData();
+            if (data.vipType != old.vipType)
+            {
+                playerPanel.changeVIPtype(data.vipType);
+                if (data.vipType > old.vipType)
+                    playerPanel.upgradeVIPType();
+            }
+            if (data.lvl > old.lvl)
+                SDKInterface.UpdateLevel(data.lvl);
         }
 
         public void onHeart()
@@ -66,15 +89,25 @@ namespace AssemblyCSharp
 
         public override IList<string> ListNotificationInterests()
         {
-            return new List<string> { "rLogin", "rHeart" };
+            return new List<string> { "rLogin", "rHeart", "rRoleInfo", "rContract", "rLoginGift" };
         }
 
         public override void HandleNotification(INotification notification)
         {
             if (notification.Name == "rLogin")
                 GameLoader.Instance.onLogin(notification.Body as RoleData);
-            else
+            else if (notification.Name == "rHeart")
                 GameLoader.Instance.onHeartBack((long)notification.Body);
+            else if (notification.Name == "rRoleInfo")
+                GameLoader.Instance.onRoleInfo(notification.Body as RoleData);
+            else if (notification.Name == "rContract")
+                GameLoader.playerPanel.updateContract((int)notification.Body);
+            else
+            {
+                int[] days = notification.Body as int[];
+                LoginGiftDataCenter.loginDays = days[0];
+                LoginGiftDataCenter.giftDays = days[1];
+            }
         }
     }
 }

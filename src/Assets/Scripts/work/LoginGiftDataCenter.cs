@@ -2,8 +2,8 @@ namespace AssemblyCSharp
 {
     public class LoginGiftDataCenter
     {
-        public static int loginDays = 1;
-        public static int giftDays = 7;
+        public static int loginDays;
+        public static int giftDays;
 
         public static bool HasNextDayGifts()
         {

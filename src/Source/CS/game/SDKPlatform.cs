@@ -1,4 +1,4 @@
 public class SDKPlatform
 {
-    public static SDKPlatformType CUR_PLATFORM = SDKPlatformType.yijie;
+    public static SDKPlatformType CUR_PLATFORM;
 }
