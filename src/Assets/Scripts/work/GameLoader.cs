@@ -29,6 +29,7 @@ namespace AssemblyCSharp
             CenterServer.start();
             AppFacade.getInstance().RegisterMediator(new GameLoaderMediator());
             AppFacade.getInstance().RegisterMediator(new ExpPanel());
+            AppFacade.getInstance().RegisterMediator(new MarryMediator());
             AppFacade.getInstance().SendNotification("sLogin");
         }
 
