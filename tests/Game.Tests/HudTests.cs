@@ -103,21 +103,31 @@ public class HudTests : GameTest
         Assert.DoesNotContain("menuOpen vip", output.ToString());
     }
 
-    [Fact]
-    public void TargetHeadShowsTheTargetAndItsMenu()
+    static void targetKey()
     {
-        NpcHeadPanel panel = GameLoader.npcHeadPanel;
-        panel.refreshData(new AnData { roleId = 7, nickname = "wolf", headSrc = "m1001", lvl = 30, hp = 300, maxHp = 1000 });
+        GameObject.Find("SDKInterface").SendMessage("OnPress", "6");
+    }
+
+    [Fact]
+    public void TargetKeyTargetsThingsInSightInTurn()
+    {
+        targetKey();
+        Assert.Null(GameObject.Find("mainUI/npcHeadPanel"));
+        GameServer.push("monstersIn");
+        GameServer.push("playerIn");
+        Assert.Same(ThingUtil.getThingById(20001).avatar, GameObject.Find("Thing/20001"));
+        targetKey();
         Assert.Equal("images/icon/headIcon/m1001.png", at(N + "Image").GetComponent<Image>().Url);
         Assert.Equal("Lv30", text(N + "lvLabel"));
-        Assert.Equal("[wolf]", text(N + "nameLabel"));
-        Assert.Equal("30%", text(N + "bloodLabel"));
-        Assert.Equal(21, width(N + "npcInfo/playerBlood"));
-        panel.refreshData(new UsData { roleId = 10001, nickname = "me", career = 2, lvl = 40, hp = 10, maxHp = 10 });
-        panel.setVisible(true);
+        Assert.Equal("[野狼]", text(N + "nameLabel"));
+        Assert.Equal("100%", text(N + "bloodLabel"));
+        targetKey();
+        Assert.Equal("[山贼]", text(N + "nameLabel"));
+        targetKey();
         Assert.Equal("images/icon/headIcon/u2_s.png", at(N + "Image").GetComponent<Image>().Url);
+        Assert.Equal("Lv40", text(N + "lvLabel"));
         click(N + "Image");
-        Assert.Equal("[me] Lv40", text("UIRoot/MenuPopUpList/label"));
+        Assert.Equal("[test2] Lv40", text("UIRoot/MenuPopUpList/label"));
         Assert.Equal(MenuPopUpList.T_DEFAULT, MenuPopUpList.getInstance().type);
         PlayerData.getInstance().data.sceneId = 60501;
         click(N + "Image");
@@ -127,6 +137,25 @@ public class HudTests : GameTest
         PlayerData.getInstance().data.sceneId = 60100;
         click(N + "Image");
         Assert.Null(GameObject.Find("UIRoot/MenuPopUpList"));
+        targetKey();
+        Assert.Equal("[野狼]", text(N + "nameLabel"));
+    }
+
+    [Fact]
+    public void OnlyTheTargetsHpMovesTheHead()
+    {
+        GameServer.push("monstersIn");
+        targetKey();
+        targetKey();
+        Assert.Equal(70, width(N + "npcInfo/playerBlood"));
+        GameServer.push("monstersHurt");
+        Assert.Equal("25%", text(N + "bloodLabel"));
+        Assert.Equal(17, width(N + "npcInfo/playerBlood"));
+        targetKey();
+        GameServer.push("monstersHurt");
+        Assert.Equal("[野狼]", text(N + "nameLabel"));
+        Assert.Equal("100%", text(N + "bloodLabel"));
+        Assert.Equal(70, width(N + "npcInfo/playerBlood"));
     }
 
     [Fact]

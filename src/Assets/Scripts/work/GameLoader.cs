@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using AssemblyCSharp.server;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
@@ -11,6 +12,8 @@ namespace AssemblyCSharp
         public static GameLoader Instance;
         public static PlayerPanel playerPanel;
         public static NpcHeadPanel npcHeadPanel;
+        private List<ThingPlayer> things = new List<ThingPlayer>();
+        private ThingPlayer target;
 
         void Start()
         {
@@ -66,6 +69,32 @@ namespace AssemblyCSharp
                 SDKInterface.UpdateLevel(data.lvl);
         }
 
+        public void onThingIn(IEnumerable<AnData> list)
+        {
+            foreach (AnData data in list)
+            {
+                ThingPlayer thing = ThingUtil.getThingById(data.roleId);
+                if (thing == null || thing.avatar == null)
+                {
+                    thing = new ThingPlayer();
+                    thing.place(data.roleId);
+                    things.Add(thing);
+                }
+                thing.data = data;
+                if (thing == target)
+                    npcHeadPanel.setHpData(data);
+            }
+        }
+
+        public void changeTarget()
+        {
+            if (things.Count == 0)
+                return;
+            target = things[(things.IndexOf(target) + 1) % things.Count];
+            npcHeadPanel.refreshData(target.data);
+            npcHeadPanel.setVisible(true);
+        }
+
         public void onHeart()
         {
             AppFacade.getInstance().SendNotification("sHeart");
@@ -89,7 +118,7 @@ namespace AssemblyCSharp
 
         public override IList<string> ListNotificationInterests()
         {
-            return new List<string> { "rLogin", "rHeart", "rRoleInfo", "rContract", "rLoginGift" };
+            return new List<string> { "rLogin", "rHeart", "rRoleInfo", "rContract", "rLoginGift", "rThingIn", "change_monster" };
         }
 
         public override void HandleNotification(INotification notification)
@@ -102,6 +131,10 @@ namespace AssemblyCSharp
                 GameLoader.Instance.onRoleInfo(notification.Body as RoleData);
             else if (notification.Name == "rContract")
                 GameLoader.playerPanel.updateContract((int)notification.Body);
+            else if (notification.Name == "rThingIn")
+                GameLoader.Instance.onThingIn(notification.Body as IEnumerable<AnData>);
+            else if (notification.Name == "change_monster")
+                GameLoader.Instance.changeTarget();
             else
             {
                 int[] days = notification.Body as int[];

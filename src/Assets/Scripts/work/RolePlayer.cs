@@ -1,5 +1,3 @@
-using UnityEngine;
-
 namespace AssemblyCSharp
 {
     public class RolePlayer : ThingPlayer
@@ -19,14 +17,7 @@ namespace AssemblyCSharp
         public void setData(RoleData data)
         {
             roleData = data;
-            if (avatar == null)
-            {
-                avatar = new GameObject(data.roleId.ToString());
-                new GameObject("body").transform.parent = avatar.transform;
-                new GameObject("weapon").transform.parent = avatar.transform;
-            }
-            avatar.transform.parent = GameObject.Find("Thing").transform;
-            ThingUtil.addThing(data.roleId, this);
+            place(data.roleId);
         }
     }
 }
