@@ -191,7 +191,7 @@ public class HudTests : GameTest
         panel.RefreshIcon();
         panel.ShowSurfaceIcon();
         Assert.Equal(3, panel.iconList.Count);
-        Assert.NotNull(panel.GetIconByName("peakVsJoinTeam"));
+        Assert.NotNull(panel.GetIconByName("peakVs"));
         Assert.NotNull(GameObject.Find("mainUI/playFunIcon"));
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using AssemblyCSharp;
 using Proto;
 using UnityEngine;
@@ -26,82 +25,71 @@ public class PeakTests : GameTest
         Assert.Contains("server <- " + request, output.ToString());
     }
 
-    static ProtoTeamer member(long id, string name)
-    {
-        return new ProtoTeamer { role_id = id, name = name, lvl = 50, force = 9000 };
-    }
+    const string win = "UIRoot/peakVs/content/", my = win + "MyTeamPanel/GameObject/", list = win + "OtherTeamPanel/dragList/DragListView", bid = "UIRoot/PeakBidWindow/content";
 
-    static Proto50101501 team(long leader, int signup, int leftTick)
+    static void openPeakVs()
     {
-        Proto50101501 t = new Proto50101501 { is_create = 1, team_name = "天下无双", team_force = 35000, leader_id = leader, is_signup = signup, left_signup_tick = leftTick, apply_amount = 2 };
-        t.teamer_info.AddRange(new ProtoTeamer[] { member(10001, "test1"), member(10002, "剑圣") });
-        return t;
+        send("menuOpen", new ModuleParam("peakVs"));
+        tick(2);
     }
-
-    const string my = "UIRoot/MyTeamPanel/GameObject/", list = "UIRoot/OtherTeamPanel/dragList/DragListView", bid = "UIRoot/PeakBidWindow/content";
 
     [Fact]
-    public void MyTeamShowsTheTeamAndCountsDown()
+    public void MyTeamTabCreatesTheTeamAndEnrollsOnce()
     {
-        MyTeamPanel panel = open<MyTeamPanel>();
-        panel.setTeamInfo(new Proto50101501());
+        openPeakVs();
+        sent("sPeakInfo");
+        click(my + "加入战队");
+        Assert.NotNull(GameObject.Find("UIRoot/peakVsJoinTeam"));
         click(my + "创建战队");
-        Assert.NotNull(GameObject.Find("UIRoot/peakVsCreateTeam"));
-        panel.setTeamInfo(team(10001, 0, 2));
-        string s = shown("UIRoot/MyTeamPanel");
-        Assert.Contains("天下无双|35000||[队长]test1|50级  战力:9000|剑圣|50级  战力:9000|等待队员加入(申请2)|", s);
+        tick();
+        GameObject.Find("UIRoot/peakVsCreateTeam/content/UIInput").GetComponent<UIInput>().Insert("巅峰战队");
+        click("UIRoot/peakVsCreateTeam/content/创 建");
+        tick();
+        Assert.Contains("巅峰战队|35000||[队长]test1|45级  战力:12345|剑圣|52级  战力:22655|等待队员加入(申请1)|", shown(win + "MyTeamPanel"));
+        Assert.Equal("team_3", GameObject.Find(my + "team_1").GetComponent<UISprite>().spriteName);
         Assert.NotNull(GameObject.Find(my + "战队解散"));
+        Transform model = GameObject.Find(my + "PeakTeamCell/role_1").transform;
+        click(win + "战队列表");
+        Assert.False(model.gameObject.activeSelf);
+        click(win + "我的战队");
+        Assert.True(model.gameObject.activeSelf);
         click(my + "报 名");
-        sent("sPeakEnroll");
+        click(my + "报 名");
+        Assert.Contains("已报名", shown(win + "MyTeamPanel"));
+        Assert.Equal(2, output.ToString().Split("sPeakEnroll").Length);
+    }
+
+    [Fact]
+    public void OnlyLeaderDissolvesAndSignupCountsDownToEnter()
+    {
+        openPeakVs();
+        Proto50101501 team = new Proto50101501 { is_create = 1, leader_id = 10002, left_signup_tick = 2 };
+        team.teamer_info.Add(new ProtoTeamer { role_id = 10002 });
+        send("rPeakInfo", team);
+        Assert.Null(GameObject.Find(my + "战队解散"));
         tick(11);
-        Assert.Contains("报名剩余时间：00:00:02", shown("UIRoot/MyTeamPanel"));
+        Assert.Contains("报名剩余时间：00:00:02", shown(win + "MyTeamPanel"));
         tick(20);
         click(my + "报 名");
         sent("sPeakEnter");
-        panel.setModelInfo(new Proto50100156 { role_id = 10002, career = 2 });
-        tick();
-        Transform cell2 = panel.gameObject.GetComponentsInChildren<PeakTeamCell>()[1].transform;
-        Assert.True(cell2.Find("role_2").gameObject.activeSelf);
-        panel.showModel(false);
-        Assert.False(cell2.Find("role_2").gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void OnlyLeaderDissolvesAndEnrolledCannotEnroll()
-    {
-        MyTeamPanel panel = open<MyTeamPanel>();
-        panel.setTeamInfo(team(10002, 1, -1));
-        Assert.Null(GameObject.Find(my + "战队解散"));
-        click(my + "报 名");
         click(my + "退出队伍");
-        Assert.Contains("已报名", shown("UIRoot/MyTeamPanel"));
-        Assert.DoesNotContain("sPeakEnroll", output.ToString());
-        sent("sPeakExitTeam");
-    }
-
-    static Proto50101509 page(params string[] names)
-    {
-        Proto50101509 p = new Proto50101509();
-        foreach (string n in names)
-            p.team_list.Add(new ProtoTravelTeam { team_id = 7, team_name = n, leader_name = "剑圣", team_force = 100, server_name = "S1", teamer_amount = 3 });
-        return p;
+        Assert.StartsWith("创建战队|", shown(win + "MyTeamPanel"));
     }
 
     [Fact]
-    public void TeamListAppendsNextPageOnlyAfterScrollingToEnd()
+    public void TeamListTabAppendsNextPageOnlyAfterScrollingToEnd()
     {
-        OtherTeamPanel panel = open<OtherTeamPanel>();
-        panel.setData(page("a", "b"));
-        Assert.Equal("a|剑圣|100|S1|3|查 看|b|剑圣|100|S1|3|查 看|", shown(list));
+        openPeakVs();
+        click(win + "战队列表");
+        Assert.StartsWith("天下无双|剑圣|35000|S1|2|查 看|逍遥派|", shown(list));
         click(list + "/cell1/chatInput");
         Assert.Contains("menuOpen peakVsTeamInfo", output.ToString());
-        sent("sPeakTeamInfo 7");
+        sent("sPeakTeamInfo 502");
         GameObject.Find(list).SendMessage("OnScroll", -100f);
         sent("sPeakDivisionInfo 1");
-        panel.setData(page("c"));
-        Assert.Matches("^a\\|.*\\|b\\|.*\\|c\\|", shown(list));
-        panel.setData(page("d"));
-        Assert.Equal("d|剑圣|100|S1|3|查 看|", shown(list));
+        Assert.Equal(10, GameObject.Find(list).transform.childCount);
+        send("rPeakDivisionInfo", new Proto50101509());
+        Assert.Equal(0, GameObject.Find(list).transform.childCount);
     }
 
     const string create = "UIRoot/peakVsCreateTeam/content/";
@@ -147,24 +135,18 @@ public class PeakTests : GameTest
     static void bidWindow()
     {
         open<PeakBidWindow>();
-        Proto50101510 a = new Proto50101510 { team_id = 601, team_name = "甲" }, b = new Proto50101510 { team_id = 602, team_name = "乙" };
-        a.teamer_list.AddRange(new ProtoTeamer[] { member(1, "a1"), member(2, "a2"), member(3, "a3") });
-        b.teamer_list.Add(member(4, "b1"));
-        send("rPeakTeamInfo", a);
-        send("rPeakTeamInfo", b);
-        send("rPeakBidList", new List<int> { 10000, 250000, 500000 });
-        send("rPeakBidTurns", 2);
+        GameServer.push("peakBid");
     }
 
     [Fact]
     public void BidConfirmsAndSendsTurnTeamAndAmount()
     {
         bidWindow();
-        Assert.Contains("甲|乙|[队长]a1|50级  战力:9000|b1|", shown(bid + "/GameObject"));
+        Assert.Contains("天下无双|逍遥派|[队长]剑圣|50级  战力:9000|逍遥子|", shown(bid + "/GameObject"));
         GameObject.Find(bid).transform.GetChild(3).gameObject.SendMessage("OnClick");
         click(bid + "/250000");
         click(bid + "/下 注");
-        Assert.Contains("乙", shown("UIRoot/MyAlert"));
+        Assert.Contains("逍遥派", shown("UIRoot/MyAlert"));
         click("UIRoot/MyAlert/ok");
         sent("sPeakBid [2,602,250000]");
     }
@@ -174,7 +156,7 @@ public class PeakTests : GameTest
     {
         bidWindow();
         click(bid + "/下 注");
-        Assert.Contains("甲", shown("UIRoot/MyAlert"));
+        Assert.Contains("天下无双", shown("UIRoot/MyAlert"));
         click("UIRoot/MyAlert/ok");
         sent("sPeakBid [2,601,10000]");
         click(bid + "/500000");

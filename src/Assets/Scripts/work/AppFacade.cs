@@ -13,6 +13,7 @@ namespace AssemblyCSharp
             { "loopTaskWindow", typeof(LoopTaskWindow) },
             { "peakVsCreateTeam", typeof(PeakCreateTeamWindow) },
             { "peakVsJoinTeam", typeof(PeakJoinTeamWindow) },
+            { "peakVs", typeof(PeakVsWindow) },
             { "SettingWindow", typeof(HookPanel) },
         };
         private Dictionary<string, GameObject> opened = new Dictionary<string, GameObject>();
