@@ -49,7 +49,7 @@ public class HudTests : GameTest
     {
         GameServer.push("rRoleInfo");
         tick();
-        Assert.Equal("Lv46", text(P + "lvLabel"));
+        Assert.Equal("Lv50", text(P + "lvLabel"));
         Assert.Equal("6000/10000", text(P + "bloodLabel"));
         Assert.Equal("2500/4000", text(P + "energyLabel"));
         Assert.Equal(75, width(P + "New Game Object/playerBlood"));
@@ -62,7 +62,7 @@ public class HudTests : GameTest
         GameServer.push("rRoleInfo");
         tick();
         Assert.Null(GameObject.Find(P + "VIPSprite/GUI_VIP_levelUp(Clone)"));
-        Assert.Equal(new[] { "UpdateLevel 46" }, AndroidJavaObject.calls.FindAll(delegate (string c) { return c.StartsWith("UpdateLevel"); }));
+        Assert.Equal(new[] { "UpdateLevel 50" }, AndroidJavaObject.calls.FindAll(delegate (string c) { return c.StartsWith("UpdateLevel"); }));
         GameServer.push("rContract");
         click(P + "contract");
         Assert.Equal("契约：2030/12/31到期", text("UIRoot/TipsPanel/text"));
@@ -216,9 +216,7 @@ public class HudTests : GameTest
         PlayFunPanel panel = PlayFunPanel.instance;
         Assert.Equal(2, panel.iconList.Count);
         MainWinUtil.OpenFunction("playFunIcon", false);
-        PlayerData.getInstance().data.lvl = 50;
-        panel.RefreshIcon();
-        panel.ShowSurfaceIcon();
+        GameServer.push("rRoleInfo");
         Assert.Equal(3, panel.iconList.Count);
         Assert.NotNull(panel.GetIconByName("peakVs"));
         Assert.NotNull(GameObject.Find("mainUI/playFunIcon"));

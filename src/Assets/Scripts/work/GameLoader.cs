@@ -67,7 +67,11 @@ namespace AssemblyCSharp
                     playerPanel.upgradeVIPType();
             }
             if (data.lvl > old.lvl)
+            {
                 SDKInterface.UpdateLevel(data.lvl);
+                PlayFunPanel.instance.RefreshIcon();
+                PlayFunPanel.instance.ShowSurfaceIcon();
+            }
         }
 
         public void onThingIn(IEnumerable<AnData> list)
