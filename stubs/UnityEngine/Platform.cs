@@ -48,8 +48,29 @@ namespace UnityEngine
         public string url;
 
         public AssetBundle(string url) { this.url = url; name = url; }
-        public Object Load(string name) { return new GameObject(name); }
-        public Object Load(string name, Type type) { return new GameObject(name); }
+        public Object Load(string name) { return Load(name, typeof(GameObject)); }
+
+        public Object Load(string name, Type type)
+        {
+            GameObject go = new GameObject(name);
+            TextAsset paths = Resources.Load<TextAsset>(Path.ChangeExtension(url, null));
+            if (paths != null)
+                foreach (string line in paths.text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Transform t = go.transform;
+                    foreach (string part in line.Split('/'))
+                    {
+                        Transform child = t.Find(part);
+                        if ((object)child == null)
+                        {
+                            child = new GameObject(part).transform;
+                            child.parent = t;
+                        }
+                        t = child;
+                    }
+                }
+            return go;
+        }
     }
 
     public class AndroidJavaObject : IDisposable

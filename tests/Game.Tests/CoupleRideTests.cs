@@ -48,26 +48,29 @@ public class CoupleRideTests : GameTest
     }
 
     [Fact]
-    public void WeddingEffectStopsAtTheMissingCameraAndItsEndShowsTheRoots()
+    public void WeddingEffectTurnsTheCoupleToEachOtherAndItsEndShowsTheRoots()
     {
         MarryUtil.selfData = null;
         GameServer.push("rWedding");
         tick();
         Proto80101401 msg = MarryUtil.selfData;
         Assert.NotNull(msg);
-        Assert.Contains("NullReferenceException:", output.ToString());
         Assert.False(shown("Thing") || shown("map") || shown("mainUI"));
-        Assert.NotNull(GameObject.Find("jieHunAnimation(Clone)"));
         GameServer.push("rWedding");
         tick(400);
         Assert.Same(msg, MarryUtil.selfData);
-        Assert.Null(GameObject.Find("801050021(Clone)"));
-        Assert.Null(GameObject.Find("xianlv3(Clone)"));
+        Assert.DoesNotContain("Exception:", output.ToString());
+        Assert.NotNull(GameObject.Find("jieHunAnimation(Clone)/yueLao/801050021(Clone)"));
+        Transform husband = GameObject.Find("jieHunAnimation(Clone)/zhuJue/xianlv1(Clone)").transform;
+        Transform wife = GameObject.Find("jieHunAnimation(Clone)/zhuJue/xianlv3(Clone)").transform;
+        Assert.Equal(new Vector3(-40, 0), husband.localPosition);
+        Assert.Equal(new Vector3(0, 90), husband.localEulerAngles);
+        Assert.Equal(new Vector3(80, 0), wife.localPosition);
+        Assert.Equal(new Vector3(0, -90), wife.localEulerAngles);
         GameServer.push("rWeddingEnd");
         Assert.True(shown("Thing") && shown("map") && shown("mainUI"));
         Assert.Null(GameObject.Find("jieHunAnimation(Clone)"));
         Assert.Null(CoupleRide.instance);
         GameServer.push("rWeddingEnd");
-        output.GetStringBuilder().Clear();
     }
 }

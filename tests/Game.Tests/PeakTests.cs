@@ -127,8 +127,7 @@ public class PeakTests : GameTest
         tick();
         Assert.Contains("逍遥派  逍遥子  28000  1/3", shown("UIRoot/peakVsJoinTeam/content/teams"));
         click("UIRoot/peakVsJoinTeam/content/teams/502/加 入");
-        sent("sPeakJoinTeam 502");
-        send("rPeakJoinTeam");
+        sent("sPeakJoinTeam 502\nserver <- sPeakTeamList");
         Assert.Equal(3, output.ToString().Split("sPeakTeamList").Length);
     }
 
