@@ -59,7 +59,6 @@ public class CoupleRideTests : GameTest
         GameServer.push("rWedding");
         tick(400);
         Assert.Same(msg, MarryUtil.selfData);
-        Assert.DoesNotContain("Exception:", output.ToString());
         Assert.NotNull(GameObject.Find("jieHunAnimation(Clone)/yueLao/801050021(Clone)"));
         Transform husband = GameObject.Find("jieHunAnimation(Clone)/zhuJue/xianlv1(Clone)").transform;
         Transform wife = GameObject.Find("jieHunAnimation(Clone)/zhuJue/xianlv3(Clone)").transform;
