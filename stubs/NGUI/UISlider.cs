@@ -5,6 +5,8 @@ using UnityEngine;
 public class UISlider : MonoBehaviour
 {
     public List<EventDelegate> onChange = new List<EventDelegate>();
+    public UIWidget backgroundWidget;
+    public Transform thumb;
     float mValue = 1f;
 
     public float value
@@ -23,6 +25,8 @@ public class UISlider : MonoBehaviour
 
     void Start()
     {
+        if (thumb != null && backgroundWidget != null)
+            thumb.localPosition = backgroundWidget.transform.localPosition + new Vector3((mValue - 0.5f) * backgroundWidget.width, 0);
         EventDelegate.Execute(onChange);
     }
 }

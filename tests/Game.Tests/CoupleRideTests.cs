@@ -13,11 +13,13 @@ public class CoupleRideTests : GameTest
     [Fact]
     public void CruiseOnFootPutsTheCoupleOnTheAvatar()
     {
+        GameServer.push("rMarryCruiseEnd");
         GameServer.push("rMarryCruiseOnFoot");
         tick();
         Assert.NotNull(GameObject.Find("Thing/10001/jiehun(Clone)").GetComponent<Action>());
         Assert.False(shown("Thing/10001/body") || shown("Thing/10001/weapon"));
         GameServer.push("rMarryCruiseEnd");
+        Assert.False(shown("Thing/10001/jiehun(Clone)"));
     }
 
     [Fact]

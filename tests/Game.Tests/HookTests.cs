@@ -53,6 +53,10 @@ public class HookTests : GameTest
         Assert.Equal(100, HookUtil.lifeAndMagic[1]);
         Assert.Equal(100, HookUtil.transferHp[1]);
         Assert.Equal("生命低于100%时使用随机卷轴", boxes[7].label.text);
+        Assert.Equal(new Vector3(-175.5f, 0), sliders[0].transform.Find("sliderThumb").localPosition);
+        Assert.Equal(new Vector3(175.5f, 0), sliders[1].transform.Find("sliderThumb").localPosition);
+        BoxCollider link = boxes[6].label.GetComponent<BoxCollider>();
+        Assert.Equal(0, link.center.x - link.size.x / 2);
     }
 
     [Fact]

@@ -95,7 +95,8 @@ public class HudTests : GameTest
         panel.refreshData();
         Assert.Null(GameObject.Find("UIRoot/ChangeFighting"));
         panel.updateContract(100);
-        Assert.Null(at(P + "contract").GetComponent<UISprite>());
+        panel.updateContract(100);
+        Assert.Null(GameObject.Find("mainUI").transform.Find("playerPanel/contract"));
         bool shown = ExpPanel.isShow;
         click(P + "playerHeadImage");
         click(P + "VIPSprite");
@@ -139,6 +140,11 @@ public class HudTests : GameTest
         Assert.Null(GameObject.Find("UIRoot/MenuPopUpList"));
         targetKey();
         Assert.Equal("[野狼]", text(N + "nameLabel"));
+        Object.Destroy(GameObject.Find("Thing/20001"));
+        GameServer.push("monstersIn");
+        for (int i = 0; i < 4; i++)
+            targetKey();
+        Assert.Equal("[山贼]", text(N + "nameLabel"));
     }
 
     [Fact]

@@ -53,6 +53,8 @@ public class PeakTests : GameTest
         Assert.False(model.gameObject.activeSelf);
         click(win + "我的战队");
         Assert.True(model.gameObject.activeSelf);
+        tick(10);
+        Assert.Contains("报名剩余时间：01:00:00", shown(win + "MyTeamPanel"));
         click(my + "报 名");
         click(my + "报 名");
         Assert.Contains("已报名", shown(win + "MyTeamPanel"));
@@ -63,13 +65,12 @@ public class PeakTests : GameTest
     public void OnlyLeaderDissolvesAndSignupCountsDownToEnter()
     {
         openPeakVs();
-        Proto50101501 team = new Proto50101501 { is_create = 1, leader_id = 10002, left_signup_tick = 2 };
+        Proto50101501 team = new Proto50101501 { is_create = 1, leader_id = 10002, left_signup_tick = 2, is_signup = 1 };
         team.teamer_info.Add(new ProtoTeamer { role_id = 10002 });
         send("rPeakInfo", team);
         Assert.Null(GameObject.Find(my + "战队解散"));
-        tick(11);
-        Assert.Contains("报名剩余时间：00:00:02", shown(win + "MyTeamPanel"));
-        tick(20);
+        tick(31);
+        Assert.DoesNotContain("报名剩余时间", shown(win + "MyTeamPanel"));
         click(my + "报 名");
         sent("sPeakEnter");
         click(my + "退出队伍");

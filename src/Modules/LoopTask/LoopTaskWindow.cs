@@ -213,7 +213,7 @@ public class LoopTaskWindow :Window
 
 	private void onFinishAll (GameObject g)
 	{
-		if (g.transform.parent.GetComponent<UIAtlasSimpleBg> ().color != Color.white)
+		if (g.transform.parent.GetComponent<UIAtlasSimpleBg> ().color != Color.white || data == null)
 			return;
 		MyAlert.cancelEnable = true;
 		MyAlert.getInstance ().showWindow (string.Format (LanUtil.getValue ("100128"), data.fast_gold.gold), onConfirm);
@@ -226,7 +226,7 @@ public class LoopTaskWindow :Window
 
 	private void onRefreshStar (GameObject g)
 	{
-		if (btnFresh.color == Color.white) {
+		if (btnFresh.color == Color.white && data != null) {
 			btnEffect.SetActive (false);
 			btnEffect.SetActive (true);
 			AppFacade.getInstance ().SendNotification ("sRefreshStar", data.routine_task.task_id);
@@ -274,7 +274,8 @@ public class LoopTaskWindow :Window
 
 	private void onAward (GameObject g)
 	{
-		AppFacade.getInstance ().SendNotification ("sDeliverTask", data.routine_task.task_id);
+		if (data != null)
+			AppFacade.getInstance ().SendNotification ("sDeliverTask", data.routine_task.task_id);
 	}
 
 	private void onDoubleAward (GameObject g)

@@ -68,7 +68,8 @@ public class CoupleRide
 
     public void stop()
     {
-        showBody(true);
+        if (parent != null)
+            showBody(true);
         dic.Remove(userId);
     }
 
@@ -107,7 +108,7 @@ public class CoupleRide
         g.transform.localRotation = new Quaternion();
         g.transform.localScale = Vector3.one;
         g.transform.localPosition = Vector3.zero;
-        AnimatorControl ani = new AnimatorControl(husband);
+        AnimatorControl ani = new AnimatorControl(g);
         ani.SetAction(0, 1, false);
         LoadManager.getInstance().removeResource(param.url);
     }
@@ -264,6 +265,8 @@ public class CoupleRide
         {
             if (mount != null)
                 Object.Destroy(mount);
+            if (model != null)
+                Object.Destroy(model);
         }
     }
 

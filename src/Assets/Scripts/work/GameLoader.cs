@@ -81,6 +81,7 @@ namespace AssemblyCSharp
                 ThingPlayer thing = ThingUtil.getThingById(data.roleId);
                 if (thing == null || thing.avatar == null)
                 {
+                    things.Remove(thing);
                     thing = new ThingPlayer();
                     thing.place(data.roleId);
                     things.Add(thing);

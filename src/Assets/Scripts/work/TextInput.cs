@@ -21,7 +21,7 @@ namespace AssemblyCSharp
         public string getText()
         {
             Update();
-            return input.label.text;
+            return input.value;
         }
 
         void Update()

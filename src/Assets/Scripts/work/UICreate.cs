@@ -142,8 +142,9 @@ namespace AssemblyCSharp
         public static UISlider createSlider(GameObject parent, float x, float y, int w, int h, float value, string bg, string thumb)
         {
             UISlider slider = create<UISlider>(parent, x, y);
-            createUISprite(slider.gameObject, bg).SetDimensions(w, h);
-            createUISprite(slider.gameObject, thumb);
+            slider.backgroundWidget = createUISprite(slider.gameObject, bg);
+            slider.backgroundWidget.SetDimensions(w, h);
+            slider.thumb = createUISprite(slider.gameObject, thumb).transform;
             slider.value = value;
             return slider;
         }

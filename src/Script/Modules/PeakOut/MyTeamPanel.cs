@@ -97,7 +97,7 @@ public class MyTeamPanel : MonoBehaviour
             lblTeamBattle.text = data.team_force.ToString();
             PeakVSData.isLeader = data.leader_id == PlayerData.getInstance().data.roleId;
             lblLeftTimes.gameObject.SetActive(PeakVSData.isLeader);
-            lblLeftTimes.gameObject.SetActive(data.left_signup_tick != 0);
+            lblLeftTimes.gameObject.SetActive(PeakVSData.isLeader && data.left_signup_tick != 0);
             PeakVSData.teamName = data.team_name;
             PeakVSData.isEnroll = data.is_signup == 1;
             if (data.is_signup == 0)
@@ -161,6 +161,7 @@ public class MyTeamPanel : MonoBehaviour
         lblLeftTimes.text = string.Format("报名剩余时间：{0}",TimeTransform.getInstance().transSeconds6(count));
         if (count <1)
         {
+            btnEntry.enable = true;
             btnEntry.setText("进入场景");
             CancelInvoke();
         }

@@ -113,6 +113,6 @@ public class PeakCreateTeamWindow : Window
         }
 
         
-        AppFacade.getInstance().SendNotification("sPeakCreateTeam", new List<string> { teamIcon.spriteName.Replace("team_", ""), nameInput.getText()});
+        AppFacade.getInstance().SendNotification("sPeakCreateTeam", new List<string> { teamIcon.spriteName.Replace("team_", ""), str});
     }
 }

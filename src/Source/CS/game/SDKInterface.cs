@@ -388,7 +388,7 @@ public class SDKInterface : MonoBehaviour
     private int count = 0;
     public string message = "";
 
-    private void FixedUpdate()
+    private void Update()
     {
         if (this.count > 0)
         {

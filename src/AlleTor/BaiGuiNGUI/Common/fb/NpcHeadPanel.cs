@@ -145,7 +145,7 @@ namespace AssemblyCSharp
 			int percent=(int)(((float)data.hp / (float)data.maxHp) * 100);
 			percent = percent < 1 ? 1 : percent;
 			percent = percent > 100 ? 100 : percent;
-			bloodLabel.text=percent.ToString()+"%";
+			bloodLabel.text=(data.hp == 0? "0":percent.ToString())+"%";
             npcInfo.setValue(data.hp,data.maxHp);
 		}
 

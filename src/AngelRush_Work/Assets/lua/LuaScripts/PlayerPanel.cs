@@ -272,7 +272,7 @@ namespace AssemblyCSharp
 				contractSprite.color = new Color (0f, 1f, 1f);
 
 			if (PlayerData.getInstance().data.lvl < 20 || FuBenUtil.isNewBieFuBen())
-				UnityEngine.Object.Destroy (contractSprite);
+				UnityEngine.Object.Destroy (contractSprite.gameObject);
 		}
 
         public void updatePlayerHp()

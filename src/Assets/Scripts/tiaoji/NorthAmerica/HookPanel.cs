@@ -158,7 +158,7 @@ public class HookPanel : BasePanel
         }
         UILabel lable = autoUseScrollCheckBox[0].label;
         box.size = new Vector3(lable.width, 40);
-        box.center = new Vector3(lable.width, -20);
+        box.center = new Vector3(lable.width / 2f, -20);
 
         go.AddComponent<HreflLabel>();
     }
