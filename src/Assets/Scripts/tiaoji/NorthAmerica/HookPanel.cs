@@ -5,7 +5,7 @@ public class HookPanel : BasePanel
 {
     private UISlider[] slider = new UISlider[4];
     private UILabel[] lblSliderShow = new UILabel[2];
-    private CheckBox[] autoUseDruagCheckBox = new CheckBox[3];
+    private CheckBox[] autoUseDrugCheckBox = new CheckBox[3];
     private CheckBox[] autoPickUpCheckBox = new CheckBox[4];
     private CheckBox[] autoUseScrollCheckBox = new CheckBox[2];
     private int index = 0;
@@ -14,21 +14,21 @@ public class HookPanel : BasePanel
     {
         this.transform.localPosition = new Vector3(175, -40);
 
-        UISprite basSprte1 = UICreate.createUISprite(gameObject, "defaultBaseboard2", 400, -240);
-        basSprte1.SetDimensions(803, 470);
-        basSprte1.depth = -1;
+        UISprite baseSprite = UICreate.createUISprite(gameObject, "defaultBaseboard2", 400, -240);
+        baseSprite.SetDimensions(803, 470);
+        baseSprite.depth = -1;
 
-        Button hookBtn = UICreate.createButton(basSprte1.gameObject, LanUtil.getValue(101800), 330, -195);
+        Button hookBtn = UICreate.createButton(baseSprite.gameObject, LanUtil.getValue(101800), 330, -195);
         hookBtn.onClick = OnHookBtnClick;
 
-        basSprte1 = UICreate.createUISprite(gameObject, "defaultBaseboard6", 200, -242);
-        basSprte1.SetDimensions(393, 450);
+        baseSprite = UICreate.createUISprite(gameObject, "defaultBaseboard6", 200, -242);
+        baseSprite.SetDimensions(393, 450);
 
-        UISprite tileSprite1 = UICreate.createUISprite(basSprte1.gameObject, "titleBg4", 0, 200);
-        tileSprite1.SetDimensions(354, 33);
-        tileSprite1.depth = 1;
+        UISprite titleSprite = UICreate.createUISprite(baseSprite.gameObject, "titleBg4", 0, 200);
+        titleSprite.SetDimensions(354, 33);
+        titleSprite.depth = 1;
 
-        UILabel lbl = UICreate.createLabel(tileSprite1.gameObject, LanUtil.getValue(101801), 0, 0, 100, 30, 20);
+        UILabel lbl = UICreate.createLabel(titleSprite.gameObject, LanUtil.getValue(101801), 0, 0, 100, 30, 20);
         lbl.pivot = UIWidget.Pivot.Center;
         lbl.transform.localPosition = Vector3.zero;
         lbl.depth = 2;
@@ -37,78 +37,78 @@ public class HookPanel : BasePanel
         int offset = 165;
         for (int i = 0; i < 2; i++)
         {
-            this.lblSliderShow[i] = UICreate.createLabel(basSprte1.gameObject, LanUtil.getValue(101802 + i), 0, 0, 100, 30, 20);
+            this.lblSliderShow[i] = UICreate.createLabel(baseSprite.gameObject, LanUtil.getValue(101802 + i), 0, 0, 100, 30, 20);
             this.lblSliderShow[i].pivot = UIWidget.Pivot.Center;
             this.lblSliderShow[i].transform.localPosition = new Vector3(0, offset);
             offset -= 30;
             float value = ((float)(HookUtil.lifeAndMagic[i] - 1)) / (float)(HookUtil.SliderRange[1] - HookUtil.SliderRange[0]);
-            this.slider[i] = UICreate.createSlider(basSprte1.gameObject, 0, offset, 351, 9, value, "sliderBg", "sliderThumb");
+            this.slider[i] = UICreate.createSlider(baseSprite.gameObject, 0, offset, 351, 9, value, "sliderBg", "sliderThumb");
             this.slider[i].onChange.Add(new EventDelegate(OnAutoUseDrugChange));
             offset -= 35;
         }
 
-        tileSprite1 = UICreate.createUISprite(basSprte1.gameObject, "cutoffRule", 0, 45);
-        tileSprite1.SetDimensions(365, 3);
+        titleSprite = UICreate.createUISprite(baseSprite.gameObject, "cutoffRule", 0, 45);
+        titleSprite.SetDimensions(365, 3);
 
         for (int i = 0; i < 3; i++)
         {
-            this.autoUseDruagCheckBox[i] = UICreate.createCheckBox(basSprte1.gameObject, LanUtil.getValue(101804 + i), i == 0 ? lblLeft : lblLeft + 30, 15 - i * 30);
-            this.autoUseDruagCheckBox[i].name = i.ToString();
-            this.autoUseDruagCheckBox[i].onSelect = OnClickOfAutoUseDrug;
+            this.autoUseDrugCheckBox[i] = UICreate.createCheckBox(baseSprite.gameObject, LanUtil.getValue(101804 + i), i == 0 ? lblLeft : lblLeft + 30, 15 - i * 30);
+            this.autoUseDrugCheckBox[i].name = i.ToString();
+            this.autoUseDrugCheckBox[i].onSelect = OnClickOfAutoUseDrug;
         }
 
         if (HookUtil.autoUseDrug == 0)
         {
             this.index = 1;
-            this.autoUseDruagCheckBox[1].Selected = true;
-            this.autoUseDruagCheckBox[1].SetGray(true);
-            this.autoUseDruagCheckBox[2].SetGray(true);
+            this.autoUseDrugCheckBox[1].Selected = true;
+            this.autoUseDrugCheckBox[1].SetGray(true);
+            this.autoUseDrugCheckBox[2].SetGray(true);
         }
         else
         {
             this.index = HookUtil.autoUseDrug;
-            this.autoUseDruagCheckBox[0].Selected = true;
-            this.autoUseDruagCheckBox[HookUtil.autoUseDrug].Selected = true;
+            this.autoUseDrugCheckBox[0].Selected = true;
+            this.autoUseDrugCheckBox[HookUtil.autoUseDrug].Selected = true;
         }
 
-        CheckBox their = UICreate.createCheckBox(basSprte1.gameObject, LanUtil.getValue(101807), lblLeft, -77);
-        their.name = "autoBuy";
-        their.onSelect = OnSelect;
-        their.Selected = HookUtil.autoBuyDrug;
+        CheckBox checkBox = UICreate.createCheckBox(baseSprite.gameObject, LanUtil.getValue(101807), lblLeft, -77);
+        checkBox.name = "autoBuy";
+        checkBox.onSelect = OnSelect;
+        checkBox.Selected = HookUtil.autoBuyDrug;
 
-        tileSprite1 = UICreate.createUISprite(basSprte1.gameObject, "titleBg4", 0, -120);
-        tileSprite1.SetDimensions(354, 33);
-        tileSprite1.depth = 1;
+        titleSprite = UICreate.createUISprite(baseSprite.gameObject, "titleBg4", 0, -120);
+        titleSprite.SetDimensions(354, 33);
+        titleSprite.depth = 1;
 
-        lbl = UICreate.createLabel(tileSprite1.gameObject, LanUtil.getValue(101808), 0, 0, 100, 30, 20);
+        lbl = UICreate.createLabel(titleSprite.gameObject, LanUtil.getValue(101808), 0, 0, 100, 30, 20);
         lbl.pivot = UIWidget.Pivot.Center;
         lbl.transform.localPosition = Vector3.zero;
         lbl.depth = 2;
 
         for (int i = 0; i < 2; i++)
         {
-            their = UICreate.createCheckBox(basSprte1.gameObject, LanUtil.getValue(101809 + i), lblLeft, -160 - i * 40);
-            their.onSelect = OnSelect;
+            checkBox = UICreate.createCheckBox(baseSprite.gameObject, LanUtil.getValue(101809 + i), lblLeft, -160 - i * 40);
+            checkBox.onSelect = OnSelect;
             if (i == 0)
             {
-                their.name = "autoRevive";
-                their.Selected = HookUtil.autoRevive;
+                checkBox.name = "autoRevive";
+                checkBox.Selected = HookUtil.autoRevive;
             }
             else
             {
-                their.name = "autoAvoidBoss";
-                their.Selected = HookUtil.autoAvoidBoss;
+                checkBox.name = "autoAvoidBoss";
+                checkBox.Selected = HookUtil.autoAvoidBoss;
             }
         }
 
-        basSprte1 = UICreate.createUISprite(gameObject, "defaultBaseboard6", 600, -242);
-        basSprte1.SetDimensions(393, 450);
+        baseSprite = UICreate.createUISprite(gameObject, "defaultBaseboard6", 600, -242);
+        baseSprite.SetDimensions(393, 450);
 
-        tileSprite1 = UICreate.createUISprite(basSprte1.gameObject, "titleBg4", 0, 200);
-        tileSprite1.SetDimensions(354, 33);
-        tileSprite1.depth = 1;
+        titleSprite = UICreate.createUISprite(baseSprite.gameObject, "titleBg4", 0, 200);
+        titleSprite.SetDimensions(354, 33);
+        titleSprite.depth = 1;
 
-        lbl = UICreate.createLabel(tileSprite1.gameObject, LanUtil.getValue(101822), 0, 0, 100, 30, 20);
+        lbl = UICreate.createLabel(titleSprite.gameObject, LanUtil.getValue(101822), 0, 0, 100, 30, 20);
         lbl.pivot = UIWidget.Pivot.Center;
         lbl.transform.localPosition = Vector3.zero;
         lbl.depth = 2;
@@ -116,7 +116,7 @@ public class HookPanel : BasePanel
         offset = 165;
         for (int i = 0; i < 2; i++)
         {
-            this.autoUseScrollCheckBox[i] = UICreate.createCheckBox(basSprte1.gameObject, "", lblLeft, offset);
+            this.autoUseScrollCheckBox[i] = UICreate.createCheckBox(baseSprite.gameObject, "", lblLeft, offset);
             if (i == 0) this.autoUseScrollCheckBox[i].callBack = AddHreflLabel;
             this.autoUseScrollCheckBox[i].SetTextSize(345, 100);
             this.autoUseScrollCheckBox[i].Selected = HookUtil.autoUseScroll[i];
@@ -124,23 +124,23 @@ public class HookPanel : BasePanel
             this.autoUseScrollCheckBox[i].onSelect = OnSelect;
             offset -= i == 1 ? 40 : 50;
             float value = ((float)(HookUtil.transferHp[i] - 1)) / (float)(HookUtil.SliderRange[1] - HookUtil.SliderRange[0]);
-            this.slider[2 + i] = UICreate.createSlider(basSprte1.gameObject, 0, offset, 351, 9, value, "sliderBg", "sliderThumb");
+            this.slider[2 + i] = UICreate.createSlider(baseSprite.gameObject, 0, offset, 351, 9, value, "sliderBg", "sliderThumb");
             this.slider[2 + i].onChange.Add(new EventDelegate(OnAutoUseScrollChange));
             offset -= 55;
         }
 
-        tileSprite1 = UICreate.createUISprite(basSprte1.gameObject, "titleBg4", 0, -15);
-        tileSprite1.SetDimensions(354, 33);
-        tileSprite1.depth = 1;
+        titleSprite = UICreate.createUISprite(baseSprite.gameObject, "titleBg4", 0, -15);
+        titleSprite.SetDimensions(354, 33);
+        titleSprite.depth = 1;
 
-        lbl = UICreate.createLabel(tileSprite1.gameObject, LanUtil.getValue(101811), 0, 0, 100, 30, 20);
+        lbl = UICreate.createLabel(titleSprite.gameObject, LanUtil.getValue(101811), 0, 0, 100, 30, 20);
         lbl.pivot = UIWidget.Pivot.Center;
         lbl.transform.localPosition = Vector3.zero;
         lbl.depth = 2;
 
         for (int i = 0; i < 4; i++)
         {
-            autoPickUpCheckBox[i] = UICreate.createCheckBox(basSprte1.gameObject, LanUtil.getValue(101812 + i), lblLeft + (i % 2) * 175, -70 * (i / 2 + 1));
+            autoPickUpCheckBox[i] = UICreate.createCheckBox(baseSprite.gameObject, LanUtil.getValue(101812 + i), lblLeft + (i % 2) * 175, -70 * (i / 2 + 1));
             autoPickUpCheckBox[i].name = i.ToString();
             autoPickUpCheckBox[i].onSelect = this.OnPickUpSelect;
         }
@@ -156,9 +156,9 @@ public class HookPanel : BasePanel
         {
             box = go.AddComponent<BoxCollider>();
         }
-        UILabel lable = autoUseScrollCheckBox[0].label;
-        box.size = new Vector3(lable.width, 40);
-        box.center = new Vector3(lable.width / 2f, -20);
+        UILabel label = autoUseScrollCheckBox[0].label;
+        box.size = new Vector3(label.width, 40);
+        box.center = new Vector3(label.width / 2f, -20);
 
         go.AddComponent<HreflLabel>();
     }
@@ -188,14 +188,14 @@ public class HookPanel : BasePanel
         int index = int.Parse(go.gameObject.name);
         if (index == 0)
         {
-            autoUseDruagCheckBox[1].SetGray(!state);
-            autoUseDruagCheckBox[2].SetGray(!state);
+            autoUseDrugCheckBox[1].SetGray(!state);
+            autoUseDrugCheckBox[2].SetGray(!state);
             HookUtil.autoUseDrug = state ? this.index : 0;
         }
         else
         {
-            autoUseDruagCheckBox[index].Selected = true;
-            autoUseDruagCheckBox[3 - index].Selected = false;
+            autoUseDrugCheckBox[index].Selected = true;
+            autoUseDrugCheckBox[3 - index].Selected = false;
             this.index = index;
             HookUtil.autoUseDrug = index;
         }
