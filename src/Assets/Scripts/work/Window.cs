@@ -5,7 +5,7 @@ namespace AssemblyCSharp
     public class Window : MonoBehaviour
     {
         public GameObject content;
-        public UISprite en;
+        public UISprite windowBg;
         public UISprite btnClose;
         private UIPanel panel;
 
@@ -13,8 +13,8 @@ namespace AssemblyCSharp
         {
             panel = gameObject.AddComponent<UIPanel>();
             panel.depth = PopupUtil.z + PopupUtil.openNum++;
-            en = UICreate.createUISprite(gameObject, "windowBg");
-            en.name = "bg";
+            windowBg = UICreate.createUISprite(gameObject, "windowBg");
+            windowBg.name = "bg";
             content = UICreate.createGameObject(gameObject, 0, 0);
             content.name = "content";
             btnClose = UICreate.createUISprite(content, "btnClose", 0, 0, onClose);
@@ -45,14 +45,14 @@ namespace AssemblyCSharp
 
         public void setSize(int w, int h)
         {
-            en.SetDimensions(w, h);
+            windowBg.SetDimensions(w, h);
             content.transform.localPosition = new Vector3(-w / 2, h / 2, 0);
             btnClose.transform.localPosition = new Vector3(w, 0, 0);
         }
 
         public void setBGStyle(string sprite)
         {
-            en.spriteName = sprite;
+            windowBg.spriteName = sprite;
         }
 
         public int getParentDepth()
@@ -60,7 +60,7 @@ namespace AssemblyCSharp
             return panel.depth;
         }
 
-        public void updateReaderQ(int queue)
+        public void updateRenderQ(int queue)
         {
             panel.renderQueue = UIPanel.RenderQueue.StartAt;
             panel.startingRenderQueue = queue;

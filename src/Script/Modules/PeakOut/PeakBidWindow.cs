@@ -34,7 +34,7 @@ public class PeakBidWindow : Window
     private void initUI()
     {
         setSize(890, 555);        
-        en.depth = -1;
+        windowBg.depth = -1;
 
         setBGStyle("cellbg1");
         UISprite title = UICreate.createUISprite(content, "defaultBaseboard2", 445, -202);

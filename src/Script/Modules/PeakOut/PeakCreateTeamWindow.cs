@@ -19,7 +19,7 @@ public class PeakCreateTeamWindow : Window
     {
         setSize(485, 315);
 
-        en.depth = -1;
+        windowBg.depth = -1;
 
         UISprite bg = UICreate.createUISprite(content,"defaultBaseboard2", 242, -104);
         bg.SetDimensions(458, 183);

@@ -10,7 +10,7 @@ public class PeakVsWindow : Window
     protected override void OnStart()
     {
         setSize(1100, 560);
-        en.depth = -1;
+        windowBg.depth = -1;
         myTeam = UICreate.create<MyTeamPanel>(content, 550, -280);
         otherTeam = UICreate.create<OtherTeamPanel>(content, 550, -280);
         Invoke("initTabs", 0.1f);

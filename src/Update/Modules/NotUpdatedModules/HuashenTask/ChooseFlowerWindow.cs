@@ -28,8 +28,8 @@ public class ChooseFlowerWindow : Window
 		cell.setValue (200001006);
 		cell.price=999;
 
-		en.atlas=MyUISettings.atlas3;
-		en.spriteName="cellbg1";
+		windowBg.atlas=MyUISettings.atlas3;
+		windowBg.spriteName="cellbg1";
 	}
 
 	public override void destroy (){

@@ -11,7 +11,7 @@ public class ChooseTaskWindow : Window
     int leftTimes;
     protected override void OnStart()
     {
-        updateReaderQ(3400);
+        updateRenderQ(3400);
         mediator = new ChooseTaskMediator(this);
         AppFacade.getInstance().RegisterMediator(mediator);
         InitUI();
