@@ -137,7 +137,7 @@ public class CoupleRide
 
         LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("801050021", "npc"), loadNpcComplete);
 
-        LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(MarryUtil.getHubandSrc(), "roles"), loadHusbandComplete);
+        LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath(MarryUtil.getHusbandSrc(), "roles"), loadHusbandComplete);
 
         LoadManager.getInstance().LoadSceneUnity3d(UrlManager.ModelPath("xianlv3", "roles"), loadwifeComplete);
 
@@ -145,7 +145,7 @@ public class CoupleRide
 
     private void loadHusbandComplete(LoadParam param)
     {
-        husband = Object.Instantiate(param.assetbundle.Load(MarryUtil.getHubandSrc(), typeof(GameObject))) as GameObject;
+        husband = Object.Instantiate(param.assetbundle.Load(MarryUtil.getHusbandSrc(), typeof(GameObject))) as GameObject;
 
         husband.transform.parent = effect.transform.Find("zhuJue");
         husband.transform.localRotation = new Quaternion();

@@ -5,7 +5,7 @@ public class MarryUtil
 {
     public static Proto80101401 selfData;
 
-    public static string getHubandSrc()
+    public static string getHusbandSrc()
     {
         return "xianlv" + PlayerData.getInstance().data.career;
     }

@@ -41,8 +41,8 @@ public class PeakCreateTeamWindow : Window
             UISprite icon = UICreate.createUISprite(content, "single_grid", 76+i*85, -63, onSelect);
             icon.name = "team_" + (i + 1);
             icon.SetDimensions(76, 76);
-            UIAtlasSimpleBg ss= UICreate.createUIAtlasSimpleBg(icon.gameObject, UrlManager.ModuleAtlasPath("peakVS", "team_" + (i + 1), "uiatlas"), 0, 0, 1, 1);
-            ss.depth = 2;
+            UIAtlasSimpleBg iconImage= UICreate.createUIAtlasSimpleBg(icon.gameObject, UrlManager.ModuleAtlasPath("peakVS", "team_" + (i + 1), "uiatlas"), 0, 0, 1, 1);
+            iconImage.depth = 2;
             if (i == 0)
             {
                 selectBg = UICreate.createUISprite(icon.gameObject, "cellSelect");

@@ -31,14 +31,14 @@ public class ChooseTaskWindow : Window
         btnFast = UICreate.createButton(content,"一键完成高级试炼", 843, -465,220,60,24);
         btnFast.onClick = onFast;
 
-        ChooseTaskCell cell1 = UICreate.create<ChooseTaskCell>(content, 186  , -247, 0);
-        cell1.name = "cell1";
+        ChooseTaskCell cell = UICreate.create<ChooseTaskCell>(content, 186  , -247, 0);
+        cell.name = "cell1";
 
-        cell1 = UICreate.create<ChooseTaskCell>(content, 498  , -247, 0);
-        cell1.name = "cell2";
+        cell = UICreate.create<ChooseTaskCell>(content, 498  , -247, 0);
+        cell.name = "cell2";
 
-        cell1 = UICreate.create<ChooseTaskCell>(content, 810 , -247, 0);
-        cell1.name = "cell3";
+        cell = UICreate.create<ChooseTaskCell>(content, 810 , -247, 0);
+        cell.name = "cell3";
         
         AppFacade.getInstance().SendNotification("sTrialTaskInfo");
 

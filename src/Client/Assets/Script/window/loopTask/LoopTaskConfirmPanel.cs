@@ -30,8 +30,8 @@ public class LoopTaskConfirmPanel : MonoBehaviour
         gameObject.GetComponent<UIPanel>().startingRenderQueue = 4500;
         transform.localPosition = new Vector3(0, (-GlobalVar.fullScreenHeight + 140) / 2 + 35, 0);
 
-        UILabel lel = UICreate.createLabel(gameObject, LanUtil.getValue(110376), -175, 0, 100, 30, 20);
-        lel.fontSize = 20;
+        UILabel lbl = UICreate.createLabel(gameObject, LanUtil.getValue(110376), -175, 0, 100, 30, 20);
+        lbl.fontSize = 20;
         label1 = UICreate.createLabel(gameObject, LanUtil.getValue(110377), -115, -60, 100, 30, 20);
         label1.transform.localScale = new Vector3(1.1f, 1.1f, 1);
         label1.name = "Yes";
