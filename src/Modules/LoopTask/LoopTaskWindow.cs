@@ -328,7 +328,7 @@ public class LoopTaskWindow :Window
 	{
 		base.destroy ();
 
-		AppFacade.getInstance ().RemoveMediator ("LoopTaskMediaor");
+		AppFacade.getInstance ().RemoveMediator (LoopTaskMediaor.NAME);
 		LoadManager.getInstance ().removeResource (UrlManager.ModelPath ("loopTask", "uiatlas"));
 	}
 }

@@ -29,8 +29,8 @@ namespace AssemblyCSharp
         {
             if (name == "menuOpen")
                 menuOpen(body as ModuleParam);
-            else if (name.Length > 1 && name[0] == 's' && char.IsUpper(name[1]) && HasMediator("GameServer"))
-                RetrieveMediator("GameServer").HandleNotification(new Notification(name, body));
+            else if (name.Length > 1 && name[0] == 's' && char.IsUpper(name[1]) && HasMediator(GameServer.NAME))
+                RetrieveMediator(GameServer.NAME).HandleNotification(new Notification(name, body));
             base.SendNotification(name, body);
         }
 

@@ -157,6 +157,6 @@ public class PeakBidWindow : Window
     public override void destroy()
     {
         base.destroy();
-        AppFacade.getInstance().RemoveMediator("PeakVsBidMediator");
+        AppFacade.getInstance().RemoveMediator(PeakVsBidMediator.NAME);
     }
 }
