@@ -110,7 +110,7 @@ namespace AssemblyCSharp
             {
                 lvLabel.text = PlayerInfoUtil.ChangeLvl((_data as AnData).lvl);
                 nameLabel.transform.localPosition = new Vector3(65 + lvLabel.localSize.x + 2, -40);
-                int percent = (int)(((float)(data as AnData).hp / (float)(data as AnData).maxHp) * 100);
+                int percent = (int)(((float)(data as AnData).hp / (data as AnData).maxHp) * 100);
                 percent = percent < 1 ? 1 : percent;
                 percent = percent > 100 ? 100 : percent;
                 bloodLabel.text = ((data as AnData).hp == 0? "0":percent.ToString ()) + "%";
@@ -142,7 +142,7 @@ namespace AssemblyCSharp
 		}
 
 		public void setHpData(AnData data){
-			int percent=(int)(((float)data.hp / (float)data.maxHp) * 100);
+			int percent=(int)(((float)data.hp / data.maxHp) * 100);
 			percent = percent < 1 ? 1 : percent;
 			percent = percent > 100 ? 100 : percent;
 			bloodLabel.text=(data.hp == 0? "0":percent.ToString())+"%";

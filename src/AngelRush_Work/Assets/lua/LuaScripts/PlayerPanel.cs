@@ -281,7 +281,7 @@ namespace AssemblyCSharp
             {
                 playerInfoScript = playinfofabs.GetComponent<PlayerInfoPrefab>();
             }
-            playerInfoScript.setValue((long)PlayerData.getInstance().data.hp, (long)PlayerData.getInstance().data.maxHp);
+            playerInfoScript.setValue(PlayerData.getInstance().data.hp, PlayerData.getInstance().data.maxHp);
             bloodLabel.text = PlayerData.getInstance().data.hp + "/" + PlayerData.getInstance().data.maxHp;
         }
 

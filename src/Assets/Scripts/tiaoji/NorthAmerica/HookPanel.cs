@@ -41,7 +41,7 @@ public class HookPanel : BasePanel
             this.lblSliderShow[i].pivot = UIWidget.Pivot.Center;
             this.lblSliderShow[i].transform.localPosition = new Vector3(0, offset);
             offset -= 30;
-            float value = ((float)(HookUtil.lifeAndMagic[i] - 1)) / (float)(HookUtil.SliderRange[1] - HookUtil.SliderRange[0]);
+            float value = (HookUtil.lifeAndMagic[i] - 1) / (float)(HookUtil.SliderRange[1] - HookUtil.SliderRange[0]);
             this.slider[i] = UICreate.createSlider(baseSprite.gameObject, 0, offset, 351, 9, value, "sliderBg", "sliderThumb");
             this.slider[i].onChange.Add(new EventDelegate(OnAutoUseDrugChange));
             offset -= 35;
@@ -123,7 +123,7 @@ public class HookPanel : BasePanel
             this.autoUseScrollCheckBox[i].name = "autoUseScroll" + i;
             this.autoUseScrollCheckBox[i].onSelect = OnSelect;
             offset -= i == 1 ? 40 : 50;
-            float value = ((float)(HookUtil.transferHp[i] - 1)) / (float)(HookUtil.SliderRange[1] - HookUtil.SliderRange[0]);
+            float value = (HookUtil.transferHp[i] - 1) / (float)(HookUtil.SliderRange[1] - HookUtil.SliderRange[0]);
             this.slider[2 + i] = UICreate.createSlider(baseSprite.gameObject, 0, offset, 351, 9, value, "sliderBg", "sliderThumb");
             this.slider[2 + i].onChange.Add(new EventDelegate(OnAutoUseScrollChange));
             offset -= 55;
