@@ -292,8 +292,7 @@ public class LoopTaskWindow :Window
 			image1.showBind = true;
 			image1.cellType = 12;
 			image1.setPackImageDepth (2);
-			ToolVO vo1 = new ToolVO ();
-			vo1 = MoreUtil.PackVo (msg.extra_item [i].id.ToString ());
+			ToolVO vo1 = MoreUtil.PackVo (msg.extra_item [i].id.ToString ());
 			vo1.bind = msg.extra_item [i].bind;
 			vo1.counts = msg.extra_item [i].amount;
 			image1.Value = vo1;
@@ -307,8 +306,7 @@ public class LoopTaskWindow :Window
 			image2.setSize (PackUtil.packImageWidth, PackUtil.packImageHeight);
 			image2.cellType = 12;
 			image2.setPackImageDepth (2);
-			ToolVO vo = new ToolVO ();
-			vo = MoreUtil.PackVo (msg.task_award_item [i].id.ToString ());
+			ToolVO vo = MoreUtil.PackVo (msg.task_award_item [i].id.ToString ());
 			vo.bind = msg.task_award_item [i].bind;
 			vo.counts = msg.task_award_item [i].amount;
 			image2.Value = vo;

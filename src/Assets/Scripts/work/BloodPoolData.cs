@@ -2,7 +2,5 @@ namespace AssemblyCSharp
 {
     public class BloodPoolData
     {
-        public int currentHp;
-        public int MaxHp;
     }
 }

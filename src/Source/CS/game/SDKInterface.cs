@@ -434,8 +434,6 @@ public class SDKInterface : MonoBehaviour
     /// </summary>
     public static void ServerLogin()
     {
-        int sId = ServerConfig.serverId;
-        var cur_platform = SDKPlatform.CUR_PLATFORM;
     }
 
 

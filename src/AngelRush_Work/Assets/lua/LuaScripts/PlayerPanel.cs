@@ -381,7 +381,6 @@ namespace AssemblyCSharp
         /// <param name="data"></param>
 		public void GetBloodInfo(BloodPoolData data)
 		{
-            int percent = (int)(((float)data.currentHp / (float)data.MaxHp) * 100);
         }
 
 		public void UseMedicine()

@@ -146,7 +146,6 @@ public class ChooseTaskCell : ListCell
         if (go.name == "accept")
         {
             AppFacade.getInstance().SendNotification("sAcceptTask", (data as Proto.ProtoTrialTask).task_id);
-            List<TaskVO> vos = TaskControl.getInstance().acceptList;
         }
         if (go.name == "finish")            
             AppFacade.getInstance().SendNotification("sDeliverTask",(data as Proto.ProtoTrialTask) .task_id);
