@@ -96,7 +96,6 @@ public class MyTeamPanel : MonoBehaviour
             lblTeamName.text = data.team_name;
             lblTeamBattle.text = data.team_force.ToString();
             PeakVSData.isLeader = data.leader_id == PlayerData.getInstance().data.roleId;
-            lblLeftTimes.gameObject.SetActive(PeakVSData.isLeader);
             lblLeftTimes.gameObject.SetActive(PeakVSData.isLeader && data.left_signup_tick != 0);
             PeakVSData.teamName = data.team_name;
             PeakVSData.isEnroll = data.is_signup == 1;

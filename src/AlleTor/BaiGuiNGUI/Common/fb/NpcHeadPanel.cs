@@ -137,7 +137,7 @@ namespace AssemblyCSharp
 		}
 
 		public void setVisible(bool isVisible){
-            if (!!content) content.gameObject.SetActive(isVisible && ThingUtil.getThingById(npcInfo.thingId)!=null);
+            if (content) content.gameObject.SetActive(isVisible && ThingUtil.getThingById(npcInfo.thingId)!=null);
 
 		}
 

@@ -308,11 +308,9 @@ namespace AssemblyCSharp
 			fightingImage.setNum (PlayerData.getInstance().data.fighting,"");
 			fightingImage.setLocation (155 + (PlayerData.getInstance().data.fighting.ToString().Length-1) * 12,-100,0);
 			if (curFighting < 1) {
-				curFighting++;
 				curFighting = PlayerData.getInstance().data.fighting;
 			} else {
 				if (LoadingScreen.isChangeScene) {
-					curFighting = 1;
 					curFighting = PlayerData.getInstance().data.fighting;
 				} else {
 					addFighting = PlayerData.getInstance().data.fighting - curFighting;
